@@ -1,0 +1,25 @@
+using FentaNia.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FentaNia
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AccompanyingEvents : ContentPage
+    {
+        public AccompanyingEvents()
+        {
+            // BindingContext is set before InitializeComponent so XAML bindings resolve against
+            // the view model immediately.
+            var vm = new AccompanyingEventsViewModel();
+            BindingContext = vm;
+            InitializeComponent();
+        }
+        protected override void OnAppearing()
+        {
+            // Clearing the selection on each appearance lets the same row be tapped again after
+            // navigating back.
+            AccompanyingEventsList.SelectedItem = null;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using FentaNia.Models;
+using FentaNia.Models.Requests;
+using FentaNia.Models.Responses;
+using FentaNia.Models.SQLiteModels;
+using FentaNia.Resx;
+using FentaNia.Services;
+using FentaNia.Utilities;
+using FentaNia.ViewModels;
+using Rg.Plugins.Popup.Extensions;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FentaNia
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Dashboard : ContentPage
+    {
+
+
+        public Dashboard()
+        {
+            InitializeComponent();
+            // The view model gets this page's Navigation so its commands can open pages.
+            this.BindingContext = new DashboardViewModel(this.Navigation);
+        }
+
+        /// <summary>
+        /// Disables the sender while the picker is open, so repeated taps cannot start a second
+        /// pick; re-enables it afterwards.
+        /// </summary>
+        async void Button_Clicked(object sender, EventArgs e)
+        {
+            (sender as Button).IsEnabled = false;
+            var imgStream = await DependencyService.Get<IPhotoPickerService>().GetImageStreamAsync();
+            // On a null stream both images keep their bound avatar.
+            if (imgStream != null)
+            {
+                obraz.Source = ImageSource.FromStream(() => imgStream);
+                obrazSquare.Source = ImageSource.FromStream(() => imgStream);
+            }
+            (sender as Button).IsEnabled = true;
+
+        }
+    }
+}

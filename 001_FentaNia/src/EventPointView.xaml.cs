@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FentaNia
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class EventPointView : ContentPage
+    {
+        /// <summary>
+        /// Sets no BindingContext; the SelectedEvent and AddToFavoriteCommand bindings need one
+        /// assigned.
+        /// </summary>
+        public EventPointView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using FentaNia.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FentaNia
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class InformationCollapsed : ContentPage
+    {
+        public InformationCollapsed()
+        {
+            var viewModel = new InformationCollapsableViewModel();
+            // Set before InitializeComponent so XAML bindings, including the row taps'
+            // ToggleCollapsedCommand, resolve at first load.
+            BindingContext = viewModel;
+            InitializeComponent();
+        }
+    }
+}

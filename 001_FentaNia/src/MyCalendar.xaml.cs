@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace FentaNia
+{
+    public partial class MyCalendar : ContentPage
+    {
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+namespace FentaNia.Services
+{
+    /// <summary>
+    /// Static facade over one platform driver that forwards its scans to app subscribers.
+    /// </summary>
+    public class BarcodeScanner
+    {
+        private static IBarcodeDriver driver;
+
+        public static event EventHandler<BarcodeEventArgs> OnBarcodeScann;
+
+        /// <summary>
+        /// Each call subscribes again, so calling it twice with the same driver forwards every scan
+        /// twice.
+        /// </summary>
+        public static void InitDriver(IBarcodeDriver drv)
+        {
+            driver = drv;
+            driver.OnBarcodeScann += Driver_OnBarcodeScann;
+        }
+
+        public static bool IsLoaded
+        {
+            get {
+                if (driver == null)
+                {
+                    return false;
+                }
+                return true;
+            }
+        }
+
+        static void Driver_OnBarcodeScann(object sender, BarcodeEventArgs e)
+        {
+            // Copies nothing: with no subscribers the scan is dropped.
+            if (OnBarcodeScann != null)
+                OnBarcodeScann(sender, e);
+        }
+
+        public static void Start()
+        {
+            // Start, Stop and IsActive dereference the driver and throw before InitDriver has run;
+            // check IsLoaded first.
+            if(IsActive()) {
+                return;
+            }
+
+            driver.Start();
+        }
+
+        public static void Stop()
+        {
+            if(!IsActive()) {
+                return;
+            }
+
+            driver.Stop();
+        }
+
+        public static bool IsActive()
+        {
+            return driver.IsActive();
+        }
+    }
+
+    public class BarcodeEventArgs : EventArgs
+    {
+        public string Barcode { get; set; }
+
+        public BarcodeEventArgs(string brc)
+        {
+            Barcode = brc;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace FentaNia {
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Streaming : ContentPage {
+
+        public Streaming() {
+            // Builds the XAML layout, including its StreamingViewModel binding context.
+            this.InitializeComponent();
+        }
+    }
+}

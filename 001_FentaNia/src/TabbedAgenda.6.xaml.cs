@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace FentaNia
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class TabbedAgenda : ContentPage
+    {
+    }
+}

@@ -1,0 +1,85 @@
+using Coffee.Models;
+using SOLVEVAN.Xamarin.Toolkit;
+using System;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using System.Xml.Serialization;
+
+namespace FentaNia.ViewModels
+{
+
+    /// <summary>
+    /// Loads the list of conferences to pick from; selecting one and logging in are driven from
+    /// outside.
+    /// </summary>
+    public class ConferenceSelectionViewModel: ViewModelBase
+    {
+        private ObservableCollection<Conference> conferenceList = new ObservableCollection<Conference>();
+
+        public ConferenceSelectionViewModel()
+        {
+
+            LoadConferenceList();
+        }
+
+        /// <summary>
+        /// Runs in the background from the constructor. On failure the list stays empty and no
+        /// error is shown.
+        /// </summary>
+        private async void LoadConferenceList()
+        {
+            try
+            {
+                ConferenceREST conferenceRest = new ConferenceREST();
+
+                ConferenceList = await conferenceRest.LoadConferenceListAsync();
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Failures are swallowed, so callers awaiting this cannot tell whether the login
+        /// succeeded.
+        /// </summary>
+        public async Task LoginToConference()
+        {
+            try
+            {
+                ConferenceREST conferenceRest = new ConferenceREST();
+
+                await conferenceRest.LoginToConference(App.userinfo);
+
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+        public ObservableCollection<Conference> ConferenceList
+        {
+            get
+            {
+                return this.conferenceList;
+            }
+            set
+            {
+                SetProperty(ref this.conferenceList, value);
+            }
+        }
+
+        [XmlIgnore]
+        public ICommand ConferenceSelectCommand
+        {
+            get;
+            private set;
+        }
+
+        public void ConferenceSelect(Conference conf)
+        {
+           
+        }
+
+    }
+}

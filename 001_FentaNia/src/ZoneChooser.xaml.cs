@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using Newtonsoft.Json;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+
+namespace FentaNia
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ZoneChooser : ContentPage
+    {
+        HttpClient client;
+        List<Zone> zoneList;
+        public ZoneChooser()
+        {
+            InitializeComponent();
+
+            // One client per page instance; responses over 256000 bytes make GetAsync throw.
+            client = new HttpClient();
+            client.MaxResponseContentBufferSize = 256000;
+
+            // Not awaited: buttons appear after the constructor returns, and any exception is lost
+            // with the task.
+            LoadZonesAsync();
+        }
+
+        private async Task LoadZonesAsync()
+        {
+            var uri = new Uri(string.Format(App.RestUrlBase + "/Reception/GetZones/" + App.userinfo.ParticipantId.ToString(), string.Empty));
+
+            var response = await client.GetAsync(uri);
+            if (response.IsSuccessStatusCode)
+            {
+                var content = await response.Content.ReadAsStringAsync();
+                zoneList = JsonConvert.DeserializeObject<List<Zone>>(content);
+
+                // Non-success status leaves the list empty with no message shown.
+                if (zoneList.Count > 0)
+                {
+                    foreach (Zone zone in zoneList)
+                    {
+                        // A "rej_we_wy" zone gets "_entrance" appended so But_Clicked opens entry
+                        // registration; every other zone keeps its raw type as AutomationId.
+                        if (zone.ZoneType == "rej_we_wy")
+                        {
+                            var button = new Button();
+
+                            button.Text = zone.Name ?? "";
+                            // Boxed int; But_Clicked unboxes it with a cast to int.
+                            button.CommandParameter = zone.Id;
+                            button.StyleClass = new List<string>();
+                            button.StyleClass.Add("small");
+                            button.AutomationId = zone.ZoneType + "_entrance";
+                            button.Clicked += But_Clicked;
+
+                            ZoneList.Children.Add(button);
+                        }
+                        else
+                        {
+                            var button = new Button();
+
+                            button.Text = zone.Name;
+                            button.CommandParameter = zone.Id;
+                            button.StyleClass = new List<string>();
+                            button.StyleClass.Add("small");
+                            button.AutomationId = zone.ZoneType;
+                            button.Clicked += But_Clicked;
+
+                            ZoneList.Children.Add(button);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Dispatches on AutomationId set in LoadZonesAsync. A zone type other than
+        /// "kontrola_dostepu" or "rej_we_wy" gives a button that does nothing.
+        /// </summary>
+        private void But_Clicked(object sender, EventArgs e)
+        {
+            Button button = (Button)sender;
+            if (button.AutomationId == "kontrola_dostepu")
+                Navigation.PushAsync(new EntryCheck((int)button.CommandParameter));
+            else if (button.AutomationId == "rej_we_wy_entrance")
+                Navigation.PushAsync(new EntryRegistrationNN((int)button.CommandParameter, true));
+            else if (button.AutomationId == "rej_we_wy_exit")
+                Navigation.PushAsync(new EntryRegistration((int)button.CommandParameter, false));
+        }
+    }
+
+    public class Zone
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string ZoneType { get; set; }
+
+        public bool AutoRegistration { get; set; }
+        public bool MultipleEntry { get; set; }
+
+        public Zone()
+        {
+        }
+    }
+}
