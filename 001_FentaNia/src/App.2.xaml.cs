@@ -1,20 +1,14 @@
 using System;
 using FentaNia;
 using FentaNia.ViewModels;
-using ImageCircle.Forms.Plugin;
 
 using Newtonsoft.Json;
-using Plugin.Permissions.Abstractions;
-using Plugin.Permissions;
 using Xamarin.Forms.Xaml;
-using Microcharts.Forms;
 
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using FentaNia.Models;
-using FentaNia.Views;
 using Toolkit.Helpers;
-using Rg.Plugins.Popup.Services;
 
 
 [assembly: XamlCompilation(XamlCompilationOptions.Compile)]
@@ -22,34 +16,6 @@ namespace FentaNia
 {
     public partial class App : Application
     {
-
-        /// <summary>
-        /// Chooses the first page from whether a cached profile exists under the "UserObj" key in
-        /// secure storage, so it runs before any page is shown.
-        /// </summary>
-        public App()
-        {
-            InitializeComponent();
-            ImageCircleRenderer.Init();
-
-            // Blocks on the async read with .Result, so start-up waits for secure storage; only a
-            // null result leads to the introduction page.
-            if (SecureStorage.GetAsync("UserObj").Result != null)
-            {
-                MainPage = new AppShell();
-                // Reads the key a second time rather than reusing the first result, and assumes
-                // the stored text is JSON in the OnlineUserDataCache shape.
-                App.OnlineUserDataCache userproperties = JsonConvert.DeserializeObject<App.OnlineUserDataCache>(SecureStorage.GetAsync("UserObj").Result);
-                // The converted profile is kept only in a local, so nothing outside this
-                // constructor receives it.
-                OnlineUserData data = userproperties.Convert();
-            }
-            else
-            {
-                MainPage = new AboutUs();
-            }
-           
-        }
 
         /// <summary>
         /// Serialisable form of the member profile that is written to secure storage; the picture
@@ -149,18 +115,6 @@ namespace FentaNia
 
             }
         }
-        protected override void OnStart()
-        {
-        }
-
-        protected override void OnSleep()
-        {
-        }
-
-        protected override void OnResume()
-        {
-        }
-
      
 
     }

@@ -21,6 +21,11 @@ namespace FentaNia
         {
             get
             {
+                string url = Environment.GetEnvironmentVariable("FENTANIA_REST_URL");
+                if (!string.IsNullOrEmpty(url))
+                {
+                    return url;
+                }
                 // Any other value, including null, gets the same endpoint as "coffee".
                 if (Installation == "coffee")
                 {

@@ -1,12 +1,7 @@
 using FentaNia.Models;
-using FentaNia.Models.Requests;
-using FentaNia.Models.Responses;
-using FentaNia.Models.SQLiteModels;
 using FentaNia.Resx;
 using FentaNia.Services;
-using FentaNia.Utilities;
 using FentaNia.ViewModels;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

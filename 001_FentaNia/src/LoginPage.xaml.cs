@@ -18,7 +18,6 @@ using System.Net.NetworkInformation;
 using System.Globalization;
 using System.Threading;
 
-using Plugin.InputKit.Shared.Controls;
 
 namespace FentaNia
 {
