@@ -1,11 +1,11 @@
 using FentaNia.Models;
 using FentaNia.Resx;
-using Plugin.InputKit.Shared.Controls;
 using System;
 using Xamarin.Forms;
 
 namespace FentaNia.Utils
 {
+    using Plugin.InputKit.Shared.Controls;
     public class QuestionnaireQuestionToViewCell
     {
         public static ViewCell GetQuestionName(QuestionnaireQuestion question)

@@ -1,11 +1,11 @@
 using FentaNia.Models;
 using Acr.UserDialogs;
-using Plugin.InputKit.Shared.Controls;
 using System;
 using Xamarin.Forms;
 
 namespace FentaNia.Utils
 {
+    using Plugin.InputKit.Shared.Controls;
     public class RegistrationTermToViewCell
     {
         public static ViewCell GetChecboxTerm(RegistrationTerm term)
