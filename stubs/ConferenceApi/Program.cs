@@ -33,6 +33,7 @@ namespace ConferenceApi
             Endpoints.Menu.Map(app, store);
             Endpoints.AboutPage.Map(app, store);
             Endpoints.Questionnaire.Map(app, store);
+            Endpoints.Form.Map(app, store);
             return app;
         }
 
