@@ -32,6 +32,9 @@ namespace ConferenceApi
             Endpoints.Conference.Map(app, store);
             Endpoints.Menu.Map(app, store);
             Endpoints.AboutPage.Map(app, store);
+            Endpoints.Agenda.Map(app, store);
+            Endpoints.Favorite.Map(app, store);
+            Endpoints.Rating.Map(app, store);
             return app;
         }
 
