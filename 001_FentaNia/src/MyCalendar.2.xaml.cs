@@ -1,19 +1,15 @@
-using SkiaSharp;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
 using Xamarin.Forms;
 
-using FentaNia.ExternalModels;
 using FentaNia.Models;
 using FentaNia.ViewModels;
-using Microcharts;
 using Rg.Plugins.Popup.Services;
 using Acr.UserDialogs;
 using Xamarin.Essentials;
 using FentaNia.Resx;
-using Rg.Plugins.Popup.Extensions;
 
 using Xamarin.Forms.Internals;
 using FentaNia.Utils;
@@ -22,19 +18,6 @@ namespace FentaNia
 {
     public partial class MyCalendar : ContentPage
     {
-        /// <summary>
-        /// Looks a key up in this page's own resources first, then falls back to the
-        /// application-wide dictionary, so a page-level entry overrides an app-level one with the
-        /// same key. If neither has the key, the application dictionary indexer throws rather than
-        /// returning null.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
-        }
-
         private DataTemplate CreateAgendaDay1ItemTemplate()
         {
             // Builds one agenda row as a ViewCell. It has a horizontal header (times, colour bar,
@@ -202,7 +185,7 @@ namespace FentaNia
                         Text = AppLang.PRELEGENCI,
                         HorizontalOptions = LayoutOptions.Center
                     },
-                    ItemTemplate = CreateSpeakerItemTemplate()
+                    ItemTemplate = CreateSpeakerTemplate()
                 };
                 speakersView.SetBinding(ItemsView.ItemsSourceProperty, "SpeakersList");
                 // The grid is inside a StackLayout inside a list cell, so it gets no natural
@@ -230,7 +213,7 @@ namespace FentaNia
                         Text = AppLang.MODERATORZY,
                         HorizontalOptions = LayoutOptions.Center
                     },
-                    ItemTemplate = CreateModeratorItemTemplate()
+                    ItemTemplate = CreateSpeakerTemplate()
                 };
                 moderatorsView.SetBinding(ItemsView.ItemsSourceProperty, "ModeratorsList");
                 // Bound to ModeratorHeight (singular), unlike SpeakersHeight. The property name on

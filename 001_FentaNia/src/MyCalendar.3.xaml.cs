@@ -1,3 +1,5 @@
+using Xamarin.Forms;
+
 namespace FentaNia
 {
 	public partial class MyCalendar : global::Xamarin.Forms.ContentPage

@@ -6,14 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace FentaNia
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class MyCalendar : ContentPage
 	{
-		public MyCalendar ()
-		{
-			InitializeComponent ();
-		}
-
 		private DataTemplate CreateSpeakerTemplate ()
 		{
 			return new DataTemplate (() =>

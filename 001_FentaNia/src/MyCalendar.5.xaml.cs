@@ -7,14 +7,8 @@ using FentaNia.Resx;
 
 namespace FentaNia
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyCalendar : ContentPage
     {
-        public MyCalendar()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the cell for one agenda entry: times, colour bar, icon, type, title, room and
         /// favourite star, with a description, speakers and moderators box below. The factory runs
@@ -230,17 +224,6 @@ namespace FentaNia
 
                 return new ViewCell { View = cellLayout };
             });
-        }
-
-        /// <summary>
-        /// Looks in the page's own resources first and then in the application's. The indexer on
-        /// the fallback throws KeyNotFoundException when neither holds the key.
-        /// </summary>
-        object FindStaticResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
         }
     }
 }

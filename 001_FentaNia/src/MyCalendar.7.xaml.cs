@@ -4,6 +4,8 @@ using Xamarin.Forms;
 namespace FentaNia {
     public partial class MyCalendar : ContentPage {
         private sealed partial class cq {
+            internal MyCalendar root;
+
             internal object LoadDataTemplate() {
                 // The favourite and speaker commands are bound with this list view as their
                 // source, so they resolve against the page's view model and not the row item. If
@@ -171,7 +173,7 @@ namespace FentaNia {
 
                 // Each speaker cell is built by a separate template class that shares the same
                 // root, so its resource lookups resolve against this page too.
-                var speakerTemplate = new cr();
+                var speakerTemplate = new ck.cl();
                 speakerTemplate.root = root;
                 speakersCollectionView.ItemTemplate = new DataTemplate(speakerTemplate.LoadDataTemplate);
                 speakersStackLayout.Children.Add(speakersCollectionView);

@@ -13,15 +13,11 @@ namespace FentaNia
 	{
 		public MyCalendar ()
 		{
-			// Must run first so BindingContext from XAML exists before toggling the schedule
-			// filter.
+			// The participant's favourite sessions, by day tab; set before the XAML bindings are built.
+			BindingContext = new MyCalendarViewModel { Navigation = Navigation };
 			InitializeComponent ();
 	
             NavigationPage.SetBackButtonTitle(this, "Back");
-		    // The title view replaces the default bar, so the back title must be set separately;
-		    // search is hidden here.
-		    NavigationPage.SetTitleView(this, new CustomNavBar() { SearchButton = { IsVisible = false } });
-		    (BindingContext as MyScheduleViewModel)?.ToggleOnlyMySchedule();
         }
     }
 }

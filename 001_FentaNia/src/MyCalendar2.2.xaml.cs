@@ -6,15 +6,10 @@ using Xamarin.Forms.Xaml;
 
 namespace FentaNia
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyCalendar2 : ContentPage
     {
         private ListView AgendaListViewDay1;
         private ListView AgendaListViewDay2;
-
-        public MyCalendar2()
-        {
-        }
 
         /// <summary>
         /// Both lists share row 1 and bind the same SelectedAgendaItem; Day1Visible and Day2Visible
@@ -26,6 +21,8 @@ namespace FentaNia
             Title = AppLang.MOJ_KALENDARZ;
             Resources.Add("StringToColorConverter", new StringToColorConverter());
             Resources.Add("BoolToFavoriteColorConverter", new BoolToFavoriteColorConverter());
+            // The rows read the font name as text; the application keeps it per platform.
+            Resources.Add("FontAwesomeSolid", (string)(OnPlatform<string>)Application.Current.Resources["FontAwesomeSolid"]);
 
             var grid = new Grid
             {
@@ -80,7 +77,7 @@ namespace FentaNia
                 SeparatorVisibility = SeparatorVisibility.Default,
                 SeparatorColor = (Color)Application.Current.Resources["PrimaryColor"],
                 StyleClass = new List<string> { "agendaList" },
-                ItemTemplate = new DataTemplate(LoadDay1AgendaTemplate)
+                ItemTemplate = new DataTemplate(LoadAgendaItemCell)
             };
             Grid.SetColumnSpan(AgendaListViewDay1, 1);
             Grid.SetRow(AgendaListViewDay1, 1);
@@ -97,7 +94,7 @@ namespace FentaNia
                 SeparatorVisibility = SeparatorVisibility.Default,
                 SeparatorColor = (Color)Application.Current.Resources["PrimaryColor"],
                 StyleClass = new List<string> { "agendaList" },
-                ItemTemplate = new DataTemplate(LoadDay2AgendaTemplate)
+                ItemTemplate = CreateAgendaDay2ItemTemplate()
             };
             Grid.SetColumnSpan(AgendaListViewDay2, 3);
             Grid.SetRow(AgendaListViewDay2, 1);

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace FentaNia
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyCalendar2 : ContentPage
     {
     }

@@ -6,14 +6,11 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SkiaSharp;
-using SkiaSharp.Views.Forms;
 using System.ComponentModel;
 using FontAwesome;
 
 namespace FentaNia
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyCalendar2 : ContentPage
     {
         /// <summary>
@@ -209,7 +206,7 @@ namespace FentaNia
                     Text = AppLang.PRELEGENCI,
                     HorizontalOptions = LayoutOptions.Center
                 },
-                ItemTemplate = new DataTemplate(LoadSpeakerItemTemplate)
+                ItemTemplate = SpeakerTemplate
             };
             speakersView.SetBinding(ItemsView.ItemsSourceProperty, "SpeakersList");
             // The height comes from the entry, since the grid sits inside a vertical StackLayout

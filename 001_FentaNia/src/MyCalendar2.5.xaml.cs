@@ -4,7 +4,6 @@ using Xamarin.Forms.Shapes;
 using Xamarin.Forms.Xaml;
 namespace FentaNia
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyCalendar2 : ContentPage
     {
         /// <summary>

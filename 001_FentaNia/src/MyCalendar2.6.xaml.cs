@@ -1,31 +1,17 @@
-using FentaNia.Extensions;
 using FentaNia.Resx;
 using FentaNia.ViewModels;
-using FentaNia.ViewModels.Agenda_calendar;
-using FentaNia.Views.Popups;
-using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
 using System;
 using System.Collections.Generic;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Services;
-using FentaNia.ViewModels.Schedule;
 
 namespace FentaNia
 {
-	[XamlCompilation(
-		XamlCompilationOptions.Compile)]
 	public partial class MyCalendar2 : ContentPage
 	{
-		public MyCalendar2()
-		{
-			InitializeComponent();
-		}
-
 		/// <summary>
 		/// Looks up the page's own resources first, then the application-wide ones, so a page-level
 		/// key overrides an app-level key of the same name. Returns null when neither has the key.
@@ -206,7 +192,7 @@ namespace FentaNia
 						Text = AppLang.PRELEGENCI,
 						HorizontalOptions = LayoutOptions.Center
 					},
-					ItemTemplate = CreateSpeakerItemTemplate()
+					ItemTemplate = SpeakerTemplate
 				};
 				speakersList.SetBinding(ItemsView.ItemsSourceProperty, "SpeakersList");
 				// The height comes from the item instead of being measured, so a nested

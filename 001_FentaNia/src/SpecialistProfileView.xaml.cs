@@ -67,21 +67,5 @@ namespace FentaNia
 
             return layout;
         }
-
-        /// <summary>
-        /// Looks up the page's own resources first, so a page-level key overrides the
-        /// application-wide one of the same name. Returns null when neither dictionary holds the
-        /// key.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value;
-            if (Application.Current != null && Application.Current.Resources != null
-                && Application.Current.Resources.TryGetValue(key, out value))
-                return value;
-            return null;
-        }
     }
 }

@@ -6,19 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace FentaNia
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("TabbedAgenda.xaml")]
 	public partial class TabbedAgenda : ContentPage
 	{
-		/// <summary>
-		/// Code-behind for the tabbed agenda page; the XAML compiled by InitializeComponent
-		/// supplies the named elements such as AgendaListViewDay1.
-		/// </summary>
-		public TabbedAgenda ()
-		{
-			InitializeComponent ();
-		}
-
 		/// <summary>
 		/// Page resources win over application resources. When neither holds the key, the out value
 		/// is null, so a cast to bool at the call site throws rather than defaulting to false.
@@ -168,7 +157,7 @@ namespace FentaNia
 						Text = Resx.AppLang.PRELEGENCI,
 						HorizontalOptions = LayoutOptions.Center
 					},
-					ItemTemplate = CreateSpeakerItemTemplate ()
+					ItemTemplate = CreateSpeakerTemplate ()
 				};
 				speakersView.SetBinding (ItemsView.ItemsSourceProperty, "SpeakersList");
 				// Height comes from the item, so the grid does not size itself to its rows; a
@@ -191,7 +180,7 @@ namespace FentaNia
 						Text = Resx.AppLang.MODERATORZY,
 						HorizontalOptions = LayoutOptions.Center
 					},
-					ItemTemplate = CreateModeratorItemTemplate ()
+					ItemTemplate = CreateSpeakerTemplate ()
 				};
 				moderatorsView.SetBinding (ItemsView.ItemsSourceProperty, "ModeratorsList");
 				// The property name here is singular ModeratorHeight, unlike SpeakersHeight.

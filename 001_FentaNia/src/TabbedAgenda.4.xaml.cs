@@ -1,28 +1,16 @@
 using System.Collections.Generic;
 using FentaNia.Models;
-using FentaNia.Service;
-using FentaNia.Stores;
 using FentaNia.Utils;
 using FentaNia.ViewModels;
-using FentaNia.Views;
 using FontAwesome;
-using Microcharts;
-using Microcharts.Forms;
 using Plugin.FirebasePushNotification;
-using Rg.Plugins.Popup.Extensions;
 
-using SkiaSharp;
 
 using ImageCircle.Forms.Plugin.Abstractions;
-using Utils;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Shapes;
-using FentaNia.CustomPopup;
-using SkiaSharp.Views.Forms;
-using static FentaNia.Utils.EventManagementUtils;
 using Rg.Plugins.Popup.Pages;
 
 namespace FentaNia

@@ -9,6 +9,9 @@ namespace FentaNia
 	{
 		private sealed partial class eh
 		{
+			internal object[] parentValues;
+			internal TabbedAgenda root;
+
 			/// <summary>
 			/// Builds one agenda row each time the list asks for a cell; every call returns a new
 			/// ViewCell, so no control is shared between rows.

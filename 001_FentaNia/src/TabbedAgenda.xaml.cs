@@ -1,8 +1,9 @@
-using FentaNia.PageModels;
 using FentaNia.Resx;
 using FentaNia.Utils;
+using FentaNia.ViewModels;
 using System.Collections.Generic;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace FentaNia
@@ -16,12 +17,14 @@ namespace FentaNia
 
         public TabbedAgenda()
         {
+            // true: the whole agenda, not only the favourites; RefreshCommand reloads it.
+            BindingContext = new MyCalendarViewModel(true) { Navigation = Navigation };
             InitializeComponent();
+            InitializeDayTabs();
 
-			// Walks four parents up from the first list and resets margins on every Grid found
-			// there and one level below, with column spacing 1. It needs the list to sit at least
-			// four levels deep by this point.
-			foreach (Xamarin.Forms.View view in AgendaListViewDay1.Parent.Parent.Parent.Parent.LogicalChildren)
+			// Walks up from the first list to the page and resets margins on every Grid found
+			// there and one level below, with column spacing 1.
+			foreach (Xamarin.Forms.View view in AgendaListViewDay1.Parent.Parent.LogicalChildren)
 			{
 				if (view is Grid)
 				{
@@ -41,14 +44,16 @@ namespace FentaNia
 
         /// <summary>
         /// Row 0, 50 units high, holds the three day headers. All three lists share row 1, and
-        /// their DayNVisible bindings decide which one shows.
+        /// their DayNVisible bindings decide which one shows. The day 2 rows come from TabbedAgenda.xaml.
         /// </summary>
-        private void InitializeComponent()
+        private void InitializeDayTabs()
         {
             StyleClass = new List<string> { "Agenda" };
             Title = AppLang.AGENDA;
             Resources.Add("StringToColorConverter", new StringToColorConverter());
             Resources.Add("BoolToFavoriteColorConverter", new BoolToFavoriteColorConverter());
+            // The rows read the font name as text; the application keeps it per platform.
+            Resources.Add("FontAwesomeSolid", (string)(OnPlatform<string>)Application.Current.Resources["FontAwesomeSolid"]);
 
             Grid grid = new Grid
             {
@@ -65,11 +70,11 @@ namespace FentaNia
             grid.Children.Add(CreateDayLabel("Day2", 12, "1", 1));
             grid.Children.Add(CreateDayLabel("Day3", 12, "2", 2));
 
-            AgendaListViewDay1 = CreateAgendaList("Day1", new DataTemplate(new AgendaDay1Template().LoadDataTemplate));
+            AgendaListViewDay1 = CreateAgendaList("Day1", CreateDay1AgendaItemTemplate());
             grid.Children.Add(AgendaListViewDay1);
-            AgendaListViewDay2 = CreateAgendaList("Day2", new DataTemplate(new AgendaDay2Template().LoadDataTemplate));
+            AgendaListViewDay2 = CreateAgendaList("Day2", (DataTemplate)Resources["AgendaDay2Template"]);
             grid.Children.Add(AgendaListViewDay2);
-            AgendaListViewDay3 = CreateAgendaList("Day3", new DataTemplate(new AgendaDay3Template().LoadDataTemplate));
+            AgendaListViewDay3 = CreateAgendaList("Day3", new DataTemplate(new eh { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
             grid.Children.Add(AgendaListViewDay3);
 
             Content = grid;
@@ -111,8 +116,11 @@ namespace FentaNia
                 SeparatorVisibility = SeparatorVisibility.Default,
                 SeparatorColor = (Color)Application.Current.Resources["PrimaryColor"],
                 StyleClass = new List<string> { "agendaList" },
-                ItemTemplate = itemTemplate
+                ItemTemplate = itemTemplate,
+                IsPullToRefreshEnabled = true
             };
+            // The rows find their list by name for the page's commands.
+            NameScope.GetNameScope(this).RegisterName("AgendaListView" + day, listView);
             // The list spans all three header columns.
             Grid.SetColumnSpan(listView, 3);
             Grid.SetRow(listView, 1);
@@ -121,6 +129,8 @@ namespace FentaNia
             listView.SetBinding(ListView.ItemsSourceProperty, day + ".AgendaItems");
             // All three lists write to the same SelectedAgendaItem.
             listView.SetBinding(ListView.SelectedItemProperty, "SelectedAgendaItem");
+            listView.SetBinding(ListView.RefreshCommandProperty, "RefreshCommand");
+            listView.SetBinding(ListView.IsRefreshingProperty, "IsRefreshing");
             return listView;
         }
     }

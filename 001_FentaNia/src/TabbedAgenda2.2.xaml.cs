@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using FentaNia.Models;
 using FentaNia.Utils;
@@ -8,20 +9,22 @@ using FentaNia.ViewModels;
 
 namespace FentaNia
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TabbedAgenda2 : ContentPage
 	{
-        public TabbedAgenda2()
-        {
-            InitializeComponent();
-        }
+        private ListView AgendaListViewDay1;
+        private ListView AgendaListViewDay2;
 
-        private void InitializeComponent()
+        /// <summary>
+        /// The two day tabs and lists under the XAML's resources; day 2's rows are the XAML's Header2 template.
+        /// </summary>
+        private void InitializeDayTabs()
         {
             StyleClass = new List<string> { "Agenda" };
             Title = "Program";
             Resources.Add("StringToColorConverter", new StringToColorConverter());
             Resources.Add("BoolToFavoriteColorConverter", new BoolToFavoriteColorConverter());
+            // The rows read the font name as text; the application keeps it per platform.
+            Resources.Add("FontAwesomeSolid", (string)(OnPlatform<string>)Application.Current.Resources["FontAwesomeSolid"]);
 
             var grid = new Grid
             {
@@ -36,11 +39,14 @@ namespace FentaNia
             grid.Children.Add(CreateDayLabel("OCTOBER 3RD 2023", 0, "Day1BgColor", "Day1TextColor", "0"));
             grid.Children.Add(CreateDayLabel("OCTOBER 4TH 2023", 1, "Day2BgColor", "Day2TextColor", "1"));
 
-            AgendaListViewDay1 = CreateAgendaListView("AgendaListViewDay1", "Day1Visible", "Day1.AgendaItems", LoadDay1Template);
+            AgendaListViewDay1 = CreateAgendaListView("AgendaListViewDay1", "Day1Visible", "Day1.AgendaItems", new ej { root = this, parentValues = new object[] { this } }.LoadDataTemplate);
             grid.Children.Add(AgendaListViewDay1);
 
-            AgendaListViewDay2 = CreateAgendaListView("AgendaListViewDay2", "Day2Visible", "Day2.AgendaItems", LoadDay2Template);
+            AgendaListViewDay2 = CreateAgendaListView("AgendaListViewDay2", "Day2Visible", "Day2.AgendaItems", ((DataTemplate)Resources["Header2"]).CreateContent);
             grid.Children.Add(AgendaListViewDay2);
+            // The rows find their list by name for the page's commands.
+            NameScope.GetNameScope(this).RegisterName("AgendaListViewDay1", AgendaListViewDay1);
+            NameScope.GetNameScope(this).RegisterName("AgendaListViewDay2", AgendaListViewDay2);
 
             Content = grid;
         }

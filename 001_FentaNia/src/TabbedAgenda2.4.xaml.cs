@@ -6,13 +6,14 @@ using Xamarin.Forms.Xaml;
 namespace FentaNia
 {
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("TabbedAgenda2.xaml")]
     
     public partial class TabbedAgenda2 : global::Xamarin.Forms.ContentPage
     {
         private sealed partial class ej
         {
+            internal object[] parentValues;
+            internal TabbedAgenda2 root;
+
             /// <summary>
             /// Builds one agenda row. The result is a row of time, colour bar, icon, details and
             /// actions, and under it a collapsible box with the description and speakers.

@@ -1,19 +1,17 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FentaNia.ViewModels;
-using FentaNia.Interfaces;
 
 namespace FentaNia
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("TabbedAgenda2.xaml")]
 	public partial class TabbedAgenda2 : ContentPage
 	{
 		public TabbedAgenda2()
 		{
-			// Passing true configures this view model for the two-day agenda; Navigation is handed
+			// Passing true loads the whole agenda, not only the favourites; Navigation is handed
 			// over so it can push pages.
-			TabbedAgendaViewModel vm = new TabbedAgendaViewModel(true)
+			MyCalendarViewModel vm = new MyCalendarViewModel(true)
 			{
                 Navigation = this.Navigation
             };
@@ -21,6 +19,7 @@ namespace FentaNia
 			// as the layout is built.
 			BindingContext = vm;
 			InitializeComponent();
+			InitializeDayTabs();
 		}
 	}
 }

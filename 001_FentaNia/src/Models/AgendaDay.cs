@@ -1,16 +1,20 @@
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace FentaNia.Models
 {
     /// <summary>
-    /// One day of the agenda as Agenda/GetAgendaItems sends it.
+    /// One day of the agenda as Agenda/GetAgendaItems sends it ({DateUTC, AgendaItems}); the day is itself the list of
+    /// its items, so a grouped list shows it as one group headed by its date.
     /// </summary>
-    public class AgendaDay : ISP.Xamarin.Toolkit.ViewModelBase
+    [JsonObject]
+    public class AgendaDay : AgendaDateGroup
     {
         private string dateUTC;
-        private ObservableCollection<AgendaItem> agendaItems = new ObservableCollection<AgendaItem>();
 
-        public string DateUTC { get { return dateUTC; } set { SetProperty(ref dateUTC, value); } }
-        public ObservableCollection<AgendaItem> AgendaItems { get { return agendaItems; } set { SetProperty(ref agendaItems, value); } }
+        public string DateUTC { get { return dateUTC; } set { dateUTC = value; DateGroup = value; } }
+
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
+        public List<AgendaItem> AgendaItems { get { return this; } set { AddRange(value); } }
     }
 }

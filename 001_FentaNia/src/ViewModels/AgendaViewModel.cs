@@ -361,9 +361,7 @@ namespace FentaNia.ViewModels
                                 if (i.Id == item.Id)
                                 {
                                     i.IsFavourite = true;
-                                    // IsNotFavourite is set to the same value as IsFavourite here,
-                                    // not its opposite.
-                                    i.IsNotFavourite = true;
+                                    i.IsNotFavourite = false;
                                     // This break leaves only the inner loop, so the scan still
                                     // goes on through the remaining days.
                                     break;
@@ -381,7 +379,7 @@ namespace FentaNia.ViewModels
                                 if (i.Id == item.Id)
                                 {
                                     i.IsFavourite = false;
-                                    i.IsNotFavourite = false;
+                                    i.IsNotFavourite = true;
                                     break;
                                 }
                             }

@@ -13,7 +13,8 @@ using Xamarin.Forms;
 namespace FentaNia.ViewModels
 {
     /// <summary>
-    /// View model for the visitor's own agenda: loads favourite sessions into up to five day slots,
+    /// View model for the visitor's own agenda (or, for the tabbed agenda pages, the whole agenda): loads
+    /// favourite sessions into up to five day slots,
     /// switches day tabs, and confirms every favourite or rating change before sending it.
     /// </summary>
     class MyCalendarViewModel : ViewModelBase
@@ -75,6 +76,8 @@ namespace FentaNia.ViewModels
         private AddRatingPopup ratingPopup;
 
         public ICommand changeTab;
+        private bool wholeAgenda;
+        private bool isRefreshing;
         /// <summary>
         /// Visibility is computed from ActiveTab, so setting this only raises a change notification
         /// for the view to re-read the getter; the stored value is ignored.
@@ -88,10 +91,11 @@ namespace FentaNia.ViewModels
         /// Loading starts before the commands are created and is not awaited, so the list can
         /// arrive after the view has already bound to empty days.
         /// </summary>
-        public MyCalendarViewModel()
+        public MyCalendarViewModel(bool wholeAgenda = false)
         {
-
+            this.wholeAgenda = wholeAgenda;
             LoadFavouriteAgendaList();
+            RefreshCommand = new Command(() => LoadFavouriteAgendaList());
 
             ChangeTab = new Command<string>((activeTab) =>
             {
@@ -140,7 +144,7 @@ namespace FentaNia.ViewModels
             try
             {
                 AgendaREST agendaREST = new AgendaREST();
-                AgendaList = await agendaREST.LoadFavouriteAgendaItemsListAsync();
+                AgendaList = await (wholeAgenda ? agendaREST.LoadAgendaItemsListAsync() : agendaREST.LoadFavouriteAgendaItemsListAsync());
 
                 // Maps the loaded list onto Day1 to Day5 in order, e.g. three loaded days fill
                 // Day1..Day3 and leave Day4 and Day5 unchanged; a sixth day or later is never
@@ -173,6 +177,7 @@ namespace FentaNia.ViewModels
             {
 
             }
+            IsRefreshing = false;
         }
         #endregion
 
@@ -265,6 +270,8 @@ namespace FentaNia.ViewModels
         }        
         
         public ICommand QuestionListCommand { get => questionListCommand; set => SetProperty(ref questionListCommand, value); }
+        public ICommand RefreshCommand { get; }
+        public bool IsRefreshing { get => isRefreshing; set => SetProperty(ref isRefreshing, value); }
         /// <summary>
         /// The colour getters ignore their backing fields and depend only on activeTab: the
         /// selected tab gets white text on #1e5684, the others #1e5684 text on #f6f6f8.
@@ -466,7 +473,7 @@ namespace FentaNia.ViewModels
                                 if (agenda1.Id == item.Id)
                                 {
                                     agenda1.IsFavourite = true;
-                                    agenda1.IsNotFavourite = true;
+                                    agenda1.IsNotFavourite = false;
                                     break;
                                 }
                             }
@@ -484,7 +491,7 @@ namespace FentaNia.ViewModels
                                 if (agenda1.Id == item.Id)
                                 {
                                     agenda1.IsFavourite = false;
-                                    agenda1.IsNotFavourite = false;
+                                    agenda1.IsNotFavourite = true;
                                     break;
                                 }
                             }

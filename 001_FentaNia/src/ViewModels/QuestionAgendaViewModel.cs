@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using FentaNia.Models;
 using FentaNia.Resx;
-using FentaNia.Views;
 using ISP.Xamarin.Toolkit;
 using System;
 using System.Collections.ObjectModel;

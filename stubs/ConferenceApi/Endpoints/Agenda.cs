@@ -8,16 +8,17 @@ namespace ConferenceApi.Endpoints
         // The grids of speakers and moderators are two to a row, about 175 high, under a 40 high header.
         static int Height(int count) => count == 0 ? 0 : 40 + (count + 1) / 2 * 175;
 
-        // One seed item as the app reads it: IsFavourite for `who`, the empty ModeratorsList the app fills from
-        // SpeakersList (SpeakerCategory "moderator"), and the heights of both grids.
+        // One seed item as the app reads it: IsFavourite for `who`, the speakers of SpeakerCategory "moderator" moved
+        // from SpeakersList to ModeratorsList (the favourites loader does not move them itself), and the heights of both grids.
         static JObject Item(Store store, JToken seed, string who)
         {
             var item = (JObject)seed.DeepClone();
-            var moderators = item["SpeakersList"].Count(s => (string)s["SpeakerCategory"] == "moderator");
+            var moderators = item["SpeakersList"].Where(s => (string)s["SpeakerCategory"] == "moderator").ToList();
             item["IsFavourite"] = Favorite.Is(store, who, "AgendaId", item["Id"]);
-            item["ModeratorsList"] = new JArray();
-            item["SpeakersHeight"] = Height(item["SpeakersList"].Count() - moderators);
-            item["ModeratorHeight"] = Height(moderators);
+            item["ModeratorsList"] = new JArray(moderators);
+            moderators.ForEach(m => m.Remove());
+            item["SpeakersHeight"] = Height(item["SpeakersList"].Count());
+            item["ModeratorHeight"] = Height(moderators.Count);
             return item;
         }
 
