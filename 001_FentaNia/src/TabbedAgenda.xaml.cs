@@ -44,7 +44,8 @@ namespace FentaNia
 
         /// <summary>
         /// Row 0, 50 units high, holds the three day headers. All three lists share row 1, and
-        /// their DayNVisible bindings decide which one shows. The day 2 rows come from TabbedAgenda.xaml.
+        /// their DayNVisible bindings decide which one shows.
+        /// The day 2 rows come from TabbedAgenda.xaml.
         /// </summary>
         private void InitializeDayTabs()
         {

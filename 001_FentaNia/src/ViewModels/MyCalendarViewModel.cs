@@ -13,9 +13,9 @@ using Xamarin.Forms;
 namespace FentaNia.ViewModels
 {
     /// <summary>
-    /// View model for the visitor's own agenda (or, for the tabbed agenda pages, the whole agenda): loads
-    /// favourite sessions into up to five day slots,
+    /// View model for the visitor's own agenda: loads favourite sessions into up to five day slots,
     /// switches day tabs, and confirms every favourite or rating change before sending it.
+    /// With wholeAgenda (the tabbed agenda pages) it loads the whole agenda instead; RefreshCommand loads again.
     /// </summary>
     class MyCalendarViewModel : ViewModelBase
     {
