@@ -34,6 +34,9 @@ namespace ConferenceApi
             Endpoints.AboutPage.Map(app, store);
             Endpoints.Questionnaire.Map(app, store);
             Endpoints.Form.Map(app, store);
+            Endpoints.Agenda.Map(app, store);
+            Endpoints.Favorite.Map(app, store);
+            Endpoints.Rating.Map(app, store);
             return app;
         }
 
