@@ -1,6 +1,5 @@
 using System;
 using FentaNia.ViewModels;
-using FentaNia.Model;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -12,7 +12,7 @@ namespace FentaNia
         {
             // The view model is set before InitializeComponent so the XAML bindings resolve
             // against it when the page is built.
-            this.BindingContext = new ConferenceProgrammeViewModel(isScienticic: true) { Navigation = Navigation };
+            this.BindingContext = new ConferenceProgrammeViewModel(myCalendarView: true) { Navigation = Navigation };
 
             InitializeComponent();
         }

@@ -35,6 +35,9 @@ namespace ConferenceApi
             Endpoints.Agenda.Map(app, store);
             Endpoints.Favorite.Map(app, store);
             Endpoints.Rating.Map(app, store);
+            Endpoints.ConferenceProgramme.Map(app, store);
+            Endpoints.Abstract.Map(app, store);
+            Endpoints.AccompanyingEvents.Map(app, store);
             return app;
         }
 
