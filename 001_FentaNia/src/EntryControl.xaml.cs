@@ -4,11 +4,10 @@ using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Microcharts.Forms;
-using Microcharts;
 using Newtonsoft.Json;
 
 using FentaNia.Models;
+using FentaNia.Services;
 
 namespace FentaNia
 {
@@ -64,6 +63,7 @@ namespace FentaNia
                     {
                         BoxViewControl.BackgroundColor = Color.Green;
                         IconImage.Source = "checked_symbol.png";
+                        ConfirmEntry.IsVisible = true;
                     }
                     else
                     {
@@ -134,6 +134,27 @@ namespace FentaNia
         void ZoneHistoryClicked(object sender, EventArgs e)
         {
             Navigation.PushModalAsync(new ZoneHistory(zoneData.Id));
+        }
+
+        // The phone's reader hands each tag it reads to the scanner service; read only while this
+        // page is shown.
+        private void BarcodeScanner_OnBarcodeScann(object sender, BarcodeEventArgs e)
+        {
+            CheckEntry(e.Barcode);
+        }
+
+        protected override void OnAppearing()
+        {
+            BarcodeScanner.OnBarcodeScann += BarcodeScanner_OnBarcodeScann;
+            BarcodeScanner.Start();
+            base.OnAppearing();
+        }
+
+        protected override void OnDisappearing()
+        {
+            BarcodeScanner.OnBarcodeScann -= BarcodeScanner_OnBarcodeScann;
+            BarcodeScanner.Stop();
+            base.OnDisappearing();
         }
 
     }

@@ -77,8 +77,8 @@ namespace FentaNia
         }
 
         /// <summary>
-        /// Dispatches on AutomationId set in LoadZonesAsync. A zone type other than
-        /// "kontrola_dostepu" or "rej_we_wy" gives a button that does nothing.
+        /// Dispatches on AutomationId set in LoadZonesAsync. A zone type not named below gives a
+        /// button that does nothing.
         /// </summary>
         private void But_Clicked(object sender, EventArgs e)
         {
@@ -89,6 +89,10 @@ namespace FentaNia
                 Navigation.PushAsync(new EntryRegistrationNN((int)button.CommandParameter, true));
             else if (button.AutomationId == "rej_we_wy_exit")
                 Navigation.PushAsync(new EntryRegistration((int)button.CommandParameter, false));
+            else if (button.AutomationId == "kontrola_wejscia")
+                Navigation.PushAsync(new EntryControl((int)button.CommandParameter));
+            else if (button.AutomationId == "kontrola_kamera")
+                Navigation.PushAsync(new EntryControlBarcode((int)button.CommandParameter));
         }
     }
 

@@ -12,6 +12,7 @@ namespace FontAwesome
         public const string Bell = "\uf0f3";
         public const string Book = "\uf02d";
         public const string BookOpen = "\uf518";
+        public const string BroadcastTower = "\uf519";
         public const string Building = "\uf1ad";
         public const string Bullhorn = "\uf0a1";
         public const string Calendar = "\uf133";
