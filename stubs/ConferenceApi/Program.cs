@@ -40,6 +40,7 @@ namespace ConferenceApi
             Endpoints.ConferenceProgramme.Map(app, store);
             Endpoints.Abstract.Map(app, store);
             Endpoints.AccompanyingEvents.Map(app, store);
+            Endpoints.Reception.Map(app, store);
             return app;
         }
 
