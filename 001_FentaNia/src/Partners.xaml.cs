@@ -1,5 +1,4 @@
 using FentaNia.Models;
-using FentaNia.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -32,6 +32,11 @@ namespace ConferenceApi
             Endpoints.Conference.Map(app, store);
             Endpoints.Menu.Map(app, store);
             Endpoints.AboutPage.Map(app, store);
+            Endpoints.Speaker.Map(app, store);
+            Endpoints.Company.Map(app, store);
+            Endpoints.Exhibitors.Map(app, store);
+            Endpoints.Expert.Map(app, store);
+            Endpoints.Participant.Map(app, store);
             return app;
         }
 

@@ -7,7 +7,6 @@ using FentaNia.Models;
 using FentaNia.Resx;
 using Coffee.Models;
 using Acr.UserDialogs;
-using FentaNia.Views;
 using FentaNia.Utils;
 
 namespace FentaNia.ViewModels
