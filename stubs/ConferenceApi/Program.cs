@@ -37,6 +37,9 @@ namespace ConferenceApi
             Endpoints.Exhibitors.Map(app, store);
             Endpoints.Expert.Map(app, store);
             Endpoints.Participant.Map(app, store);
+            Endpoints.Agenda.Map(app, store);
+            Endpoints.Favorite.Map(app, store);
+            Endpoints.Rating.Map(app, store);
             return app;
         }
 
