@@ -2,7 +2,6 @@ using FentaNia.Utils;
 using FentaNia.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ZXing.Mobile;
 
 namespace FentaNia
 {
@@ -10,12 +9,14 @@ namespace FentaNia
     public partial class Networking : TabbedPage
     {
         /// <summary>
-        /// The page, its tabs and the invitation cell template are all declared in Networking.xaml.
+        /// The invitation cell template is declared in Networking.xaml, the tabs in InitializeTabs.
         /// </summary>
         public Networking()
         {
+            BindingContext = new NetworkingViewModel { Navigation = Navigation };
             // Must run first, because it builds the XAML-declared tree and resources.
             InitializeComponent();
+            InitializeTabs();
         }
     }
 }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace FentaNia
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Networking : TabbedPage
     {
     }

@@ -1,10 +1,13 @@
 namespace FentaNia {
     using System.Collections.Generic;
     using Xamarin.Forms;
+    using Xamarin.Forms.Internals;
     using Xamarin.Forms.Shapes;
 
     public partial class Networking : TabbedPage {
         private sealed partial class dc {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate() {
                 var row = new StackLayout {
                     Padding = new Thickness(5, 5, 5, 5),

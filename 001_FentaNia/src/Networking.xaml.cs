@@ -1,10 +1,12 @@
 namespace FentaNia {
     public partial class Networking : global::Xamarin.Forms.TabbedPage {
-        
+        private global::Xamarin.Forms.ListView ParticipantChatListView, ParticipantFavouriteListView, ParticipantListView;
+
         /// <summary>
-        /// Builds three tabs in order: chat, favourites, search.
+        /// Builds three tabs in order: chat, favourites, search. Runs after Networking.xaml's
+        /// InitializeComponent, whose ContactDataTemplate the chat rows use.
         /// </summary>
-        private void InitializeComponent() {
+        private void InitializeTabs() {
             var ChatPageIcon = new global::Xamarin.Forms.FontImageSource();
             var ChatPage = new global::Xamarin.Forms.ContentPage();
             var iconSolidFont = new global::Xamarin.Forms.FontImageSource();
@@ -14,6 +16,9 @@ namespace FentaNia {
             ParticipantChatListView = new global::Xamarin.Forms.ListView();
             ParticipantFavouriteListView = new global::Xamarin.Forms.ListView();
             ParticipantListView = new global::Xamarin.Forms.ListView();
+            // The tabs and rows read the icon font names as text; the application keeps them per platform.
+            Resources.Add("FontAwesomeSolid", (string)(global::Xamarin.Forms.OnPlatform<string>)global::Xamarin.Forms.Application.Current.Resources["FontAwesomeSolid"]);
+            Resources.Add("FontAwesomeBrands", (string)(global::Xamarin.Forms.OnPlatform<string>)global::Xamarin.Forms.Application.Current.Resources["FontAwesomeBrands"]);
 
 var nameScope = global::Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new global::Xamarin.Forms.Internals.NameScope();
 global::Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
@@ -48,17 +53,9 @@ ParticipantChatListView.SetBinding (global::Xamarin.Forms.ListView.ItemsSourcePr
 ParticipantChatListView.SetBinding (global::Xamarin.Forms.ListView.SelectedItemProperty, new global::Xamarin.Forms.Binding ("SelectedChatParticipant"));
 (ParticipantChatListView as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ListView.IsGroupingEnabledProperty, true);
 ParticipantChatListView.GroupDisplayBinding = new global::Xamarin.Forms.Binding ("InvitationGroup");
-var chatHeaderTemplate = new global::Xamarin.Forms.DataTemplate(()=>{
-var cell = new FentaNia.Utils.CustomViewCell();
-(cell as global::Xamarin.Forms.BindableObject).SetValue (global::FentaNia.Utils.CustomViewCell.RealParentProperty, ChatPage);
-(cell as global::Xamarin.Forms.Cell).View = ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.View>)new global::FentaNia.Xaml.ChatParentListMarkupExtension {RootPage = this, Root = ParticipantChatListView}).ProvideValue (null);
-return cell;});
+var chatHeaderTemplate = new global::Xamarin.Forms.DataTemplate(LoadDataTemplate);
 (ParticipantChatListView as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ListView.GroupHeaderTemplateProperty, chatHeaderTemplate);
-var chatItemTemplate = new global::Xamarin.Forms.DataTemplate(()=>{
-var cell = new FentaNia.Utils.CustomViewCell();
-(cell as global::Xamarin.Forms.BindableObject).SetValue (global::FentaNia.Utils.CustomViewCell.RealParentProperty, ChatPage);
-(cell as global::Xamarin.Forms.Cell).View = ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.View>)new global::FentaNia.Xaml.ChatChildListMarkupExtension {RootPage = this, Root = ParticipantChatListView}).ProvideValue (null);
-return cell;});
+var chatItemTemplate = (global::Xamarin.Forms.DataTemplate)Resources["ContactDataTemplate"];
 (ParticipantChatListView as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ItemsView<global::Xamarin.Forms.Cell>.ItemTemplateProperty, chatItemTemplate);
 (ChatPage as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ContentPage.ContentProperty, ParticipantChatListView);
 (this as global::Xamarin.Forms.MultiPage<global::Xamarin.Forms.Page>).Children.Add (ChatPage);
@@ -77,11 +74,7 @@ iconSolidFont.FontFamily = (string)GetStaticResource ("FontAwesomeSolid");
 ParticipantFavouriteListView.SeparatorColor = (global::Xamarin.Forms.Color)GetStaticResource ("PrimaryColor");
 ParticipantFavouriteListView.SetBinding (global::Xamarin.Forms.ListView.ItemsSourceProperty, new global::Xamarin.Forms.Binding ("FavouriteList"));
 ParticipantFavouriteListView.SetBinding (global::Xamarin.Forms.ListView.SelectedItemProperty, new global::Xamarin.Forms.Binding ("SelectedParticipant"));
-var favouriteItemTemplate = new global::Xamarin.Forms.DataTemplate(()=>{
-var cell = new FentaNia.Utils.CustomViewCell();
-(cell as global::Xamarin.Forms.BindableObject).SetValue (global::FentaNia.Utils.CustomViewCell.RealParentProperty, ParticipantListPage);
-(cell as global::Xamarin.Forms.Cell).View = ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.View>)new global::FentaNia.Xaml.ParticipantListMarkupExtension {RootPage = this, Root = ParticipantFavouriteListView}).ProvideValue (null);
-return cell;});
+var favouriteItemTemplate = new global::Xamarin.Forms.DataTemplate(new dc { parentValues = new object[] { ParticipantListPage, this } }.LoadDataTemplate);
 (ParticipantFavouriteListView as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ItemsView<global::Xamarin.Forms.Cell>.ItemTemplateProperty, favouriteItemTemplate);
 (ParticipantListPage as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ContentPage.ContentProperty, ParticipantFavouriteListView);
 (this as global::Xamarin.Forms.MultiPage<global::Xamarin.Forms.Page>).Children.Add (ParticipantListPage);
@@ -100,11 +93,7 @@ iconSolidFont1.FontFamily = (string)GetStaticResource ("FontAwesomeSolid");
 ParticipantListView.SeparatorColor = (global::Xamarin.Forms.Color)GetStaticResource ("PrimaryColor");
 ParticipantListView.SetBinding (global::Xamarin.Forms.ListView.ItemsSourceProperty, new global::Xamarin.Forms.Binding ("ParticipantList"));
 ParticipantListView.SetBinding (global::Xamarin.Forms.ListView.SelectedItemProperty, new global::Xamarin.Forms.Binding ("SelectedParticipant"));
-var searchItemTemplate = new global::Xamarin.Forms.DataTemplate(()=>{
-var cell = new FentaNia.Utils.CustomViewCell();
-(cell as global::Xamarin.Forms.BindableObject).SetValue (global::FentaNia.Utils.CustomViewCell.RealParentProperty, ParticipantListPage);
-(cell as global::Xamarin.Forms.Cell).View = ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.View>)new global::FentaNia.Xaml.ParticipantListMarkupExtension {RootPage = this, Root = ParticipantListView}).ProvideValue (null);
-return cell;});
+var searchItemTemplate = new global::Xamarin.Forms.DataTemplate(new dc { parentValues = new object[] { ParticipantListPage, this } }.LoadDataTemplate);
 (ParticipantListView as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ItemsView<global::Xamarin.Forms.Cell>.ItemTemplateProperty, searchItemTemplate);
 (ParticipantSearchListPage as global::Xamarin.Forms.BindableObject).SetValue (global::Xamarin.Forms.ContentPage.ContentProperty, ParticipantListView);
 (this as global::Xamarin.Forms.MultiPage<global::Xamarin.Forms.Page>).Children.Add (ParticipantSearchListPage);

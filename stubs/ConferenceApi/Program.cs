@@ -40,6 +40,8 @@ namespace ConferenceApi
             Endpoints.Agenda.Map(app, store);
             Endpoints.Favorite.Map(app, store);
             Endpoints.Rating.Map(app, store);
+            Endpoints.Chat.Map(app, store);
+            Endpoints.Meetings.Map(app, store);
             return app;
         }
 
