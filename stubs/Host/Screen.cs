@@ -254,7 +254,9 @@ namespace FentaNia.Host
         {
             var probe = new Label { BindingContext = item };
             probe.SetBinding(Label.TextProperty, p.ItemDisplayBinding);
-            return probe.Text;
+            var text = probe.Text;
+            probe.RemoveBinding(Label.TextProperty); // a binding serves one target at a time, as in Picker itself
+            return text;
         }
 
         void Header(object header, string indent)
