@@ -42,6 +42,9 @@ namespace ConferenceApi
             Endpoints.Rating.Map(app, store);
             Endpoints.Chat.Map(app, store);
             Endpoints.Meetings.Map(app, store);
+            Endpoints.ConferenceProgramme.Map(app, store);
+            Endpoints.Abstract.Map(app, store);
+            Endpoints.AccompanyingEvents.Map(app, store);
             return app;
         }
 
