@@ -5,14 +5,10 @@ namespace ConferenceApi.Endpoints
 {
     public static class Company
     {
-        // Favourites are kept by the Favorite controller as the favoriteObj the app posts ({PersonId, SpeakerId, OrganizerId, ...}).
-        public static bool IsFavourite(Store store, string pid, string field, JToken id) =>
-            store.Data["favorites"] is JArray favs && favs.Any(f => (string)f["PersonId"] == pid && (string)f[field] == (string)id);
-
-        // The seed companies of one Kind, each with Favorite for the asking participant (?PersonId=).
+        // The seed companies of one Kind, each with Favorite for the asking participant (?PersonId=, else ?DeviceId=).
         static IEnumerable<JObject> Companies(Store store, HttpRequest req, string kind, string favouriteField) =>
             store["companies"].Children<JObject>().Where(c => (string)c["Kind"] == kind)
-                .Select(c => { var co = (JObject)c.DeepClone(); co["Favorite"] = IsFavourite(store, req.Query["PersonId"], favouriteField, c["Id"]); return co; });
+                .Select(c => { var co = (JObject)c.DeepClone(); co["Favorite"] = Favorite.Is(store, Favorite.Who(req), favouriteField, c["Id"]); return co; });
 
         static IResult One(Store store, int id, string kind) =>
             store["companies"].Children<JObject>().FirstOrDefault(c => (int)c["Id"] == id && (kind == null || (string)c["Kind"] == kind)) is JObject c

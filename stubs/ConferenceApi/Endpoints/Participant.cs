@@ -14,7 +14,7 @@ namespace ConferenceApi.Endpoints
                 var acc = store.Account((string)p["ParticipantId"]);
                 var user = acc == null ? new JObject() : Account.UserInfo(ctx, acc);
                 user.Merge(p);
-                user["IsFavourite"] = Company.IsFavourite(store, pid, "ParticipantId", p["ParticipantId"]);
+                user["IsFavourite"] = Favorite.Is(store, pid, "ParticipantId", p["ParticipantId"]);
                 return user;
             });
 
@@ -37,7 +37,7 @@ namespace ConferenceApi.Endpoints
                 int.TryParse(q["tag"], out var tag);
                 string country = q["country"], name = q["name"];
                 lock (store.Gate)
-                    return Store.Json(People(store, ctx, q["ParticipantId"]).Where(u => Flag(u, "VisibleParticipantList")
+                    return Store.Json(People(store, ctx, Favorite.Who(ctx.Request, "ParticipantId")).Where(u => Flag(u, "VisibleParticipantList")
                         && (category == 0 || (int)u["CategoryId"] == category)
                         && (tag == 0 || u["Tags"].Any(t => (int)t == tag))
                         && (string.IsNullOrEmpty(country) || (string)u["Country"] == country)
@@ -56,7 +56,7 @@ namespace ConferenceApi.Endpoints
             // participants; P7: others open to chat.
             app.MapGet("/Participant/GetMatchingParticipantList", (HttpContext ctx) =>
             {
-                string pid = ctx.Request.Query["ParticipantId"];
+                string pid = Favorite.Who(ctx.Request, "ParticipantId");
                 lock (store.Gate)
                 {
                     var mine = TagsOf(store, pid);
@@ -65,11 +65,11 @@ namespace ConferenceApi.Endpoints
             });
             app.MapGet("/Participant/GetFavouriteParticipantList", (HttpContext ctx) =>
             {
-                lock (store.Gate) return Store.Json(People(store, ctx, ctx.Request.Query["ParticipantId"]).Where(u => (bool)u["IsFavourite"]));
+                lock (store.Gate) return Store.Json(People(store, ctx, Favorite.Who(ctx.Request, "ParticipantId")).Where(u => (bool)u["IsFavourite"]));
             });
             app.MapGet("/Participant/GetChatParticipantList", (HttpContext ctx) =>
             {
-                lock (store.Gate) return Store.Json(Others(store, ctx, ctx.Request.Query["ParticipantId"], "VisibleChat"));
+                lock (store.Gate) return Store.Json(Others(store, ctx, Favorite.Who(ctx.Request, "ParticipantId"), "VisibleChat"));
             });
             // P8: every tag as UserTags{Id, Tag, Selected}, Selected when the participant has it.
             app.MapGet("/Participant/GetUserTags/{pid}", (string pid) =>
