@@ -254,7 +254,9 @@ namespace FentaNia.Host
         {
             var probe = new Label { BindingContext = item };
             probe.SetBinding(Label.TextProperty, p.ItemDisplayBinding);
-            return probe.Text;
+            var text = probe.Text;
+            probe.RemoveBinding(Label.TextProperty); // frees the picker's binding for the next item
+            return text;
         }
 
         void Header(object header, string indent)
