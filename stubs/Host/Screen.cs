@@ -255,7 +255,7 @@ namespace FentaNia.Host
             var probe = new Label { BindingContext = item };
             probe.SetBinding(Label.TextProperty, p.ItemDisplayBinding);
             var text = probe.Text;
-            probe.RemoveBinding(Label.TextProperty); // a binding serves one target at a time, as in Picker itself
+            probe.RemoveBinding(Label.TextProperty); // frees the picker's binding for the next item
             return text;
         }
 
