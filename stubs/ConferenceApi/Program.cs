@@ -32,11 +32,18 @@ namespace ConferenceApi
             Endpoints.Conference.Map(app, store);
             Endpoints.Menu.Map(app, store);
             Endpoints.AboutPage.Map(app, store);
+            Endpoints.Speaker.Map(app, store);
+            Endpoints.Company.Map(app, store);
+            Endpoints.Exhibitors.Map(app, store);
+            Endpoints.Expert.Map(app, store);
+            Endpoints.Participant.Map(app, store);
             Endpoints.Questionnaire.Map(app, store);
             Endpoints.Form.Map(app, store);
             Endpoints.Agenda.Map(app, store);
             Endpoints.Favorite.Map(app, store);
             Endpoints.Rating.Map(app, store);
+            Endpoints.Chat.Map(app, store);
+            Endpoints.Meetings.Map(app, store);
             Endpoints.ConferenceProgramme.Map(app, store);
             Endpoints.Abstract.Map(app, store);
             Endpoints.AccompanyingEvents.Map(app, store);
