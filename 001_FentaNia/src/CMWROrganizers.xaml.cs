@@ -1,9 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using HtmlLabel.Forms.Plugin.Abstractions;
-using FentaNia.StaticData;
-using Microcharts;
-using SkiaSharp;
 
 namespace FentaNia
 {

@@ -32,6 +32,7 @@ namespace ConferenceApi
             Endpoints.Conference.Map(app, store);
             Endpoints.Menu.Map(app, store);
             Endpoints.AboutPage.Map(app, store);
+            Endpoints.Info.Map(app, store);
             return app;
         }
 

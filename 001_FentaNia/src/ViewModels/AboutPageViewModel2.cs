@@ -7,7 +7,7 @@ namespace FentaNia.ViewModels
 {
     class AboutPageViewModel2 : ViewModelBase
     {
-        private AboutPage pageHTMLcontent;
+        private Models.AboutPage pageHTMLcontent;
         private HtmlWebViewSource htmlsource = new HtmlWebViewSource { Html = "" };
 
         public AboutPageViewModel2()
@@ -35,7 +35,7 @@ namespace FentaNia.ViewModels
             set { SetProperty(ref this.htmlsource, value, "HTMLsource"); }
         }
 
-        public AboutPage PageHTMLcontent
+        public Models.AboutPage PageHTMLcontent
         {
             get
             {
