@@ -32,6 +32,14 @@ namespace ConferenceApi
             Endpoints.Conference.Map(app, store);
             Endpoints.Menu.Map(app, store);
             Endpoints.AboutPage.Map(app, store);
+            Endpoints.Questionnaire.Map(app, store);
+            Endpoints.Form.Map(app, store);
+            Endpoints.Agenda.Map(app, store);
+            Endpoints.Favorite.Map(app, store);
+            Endpoints.Rating.Map(app, store);
+            Endpoints.ConferenceProgramme.Map(app, store);
+            Endpoints.Abstract.Map(app, store);
+            Endpoints.AccompanyingEvents.Map(app, store);
             Endpoints.Info.Map(app, store);
             return app;
         }
