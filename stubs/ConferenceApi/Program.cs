@@ -48,6 +48,7 @@ namespace ConferenceApi
             Endpoints.Abstract.Map(app, store);
             Endpoints.AccompanyingEvents.Map(app, store);
             Endpoints.Reception.Map(app, store);
+            Endpoints.Info.Map(app, store);
             return app;
         }
 
