@@ -120,6 +120,7 @@ namespace FentaNia.Host
                     case Button b: s = Flat(b.Text); break;
                     case Image i: s = Source(i.Source); break;
                     case Entry en: s = en.Text; break;
+                    case WebView w: s = w.Source is UrlWebViewSource u ? u.Url : w.Source is HtmlWebViewSource h ? StripTags(h.Html) : null; break;
                     case ViewCell vc: Walk(vc.View); return;
                     case TextCell tc: s = Flat(tc.Text + " " + tc.Detail); break;
                 }

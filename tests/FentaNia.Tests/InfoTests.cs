@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xunit;
 
@@ -84,13 +82,11 @@ namespace FentaNia.Tests
         }
 
         [Fact]
-        public async Task StreamingShowsEachStreamInItsWebView()
+        public void StreamingShowsEachStreamInItsWebView()
         {
-            Assert.Contains("[1] row: Sala główna\n  [2] row: Sala warsztatowa", app.Open("Transmisje na żywo"));
-            app.Run("tap \"Sala warsztatowa\"");
-            var urls = await Device.InvokeOnMainThreadAsync(() => ((ListView)((ContentPage)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).Content)
-                .TemplatedItems.Select(c => ((UrlWebViewSource)((StackLayout)((ViewCell)c).View).Children.OfType<WebView>().Single().Source).Url).ToArray());
-            Assert.Equal(new[] { "https://stream.example/live/1611/main", "https://stream.example/live/1611/sala-3" }, urls);
+            string screen = app.Open("Transmisje na żywo");
+            Assert.Contains("[1] row: Sala główna | https://stream.example/live/1611/main", screen);
+            Assert.Contains("[2] row: Sala warsztatowa | https://stream.example/live/1611/sala-3", screen);
         }
 
         [Fact]
