@@ -196,7 +196,7 @@ namespace FentaNia.Host
                     Numbered(indent, $"checkbox \"{Beside(cb)}\": " + (cb.IsChecked ? "on" : "off"), new Act { Label = Beside(cb), Click = () => cb.IsChecked = !cb.IsChecked });
                     return;
                 case Picker p:
-                    var options = (p.ItemsSource ?? new object[0]).Cast<object>().Select(o => p.ItemDisplayBinding == null ? o?.ToString() : Display(p, o)).ToList();
+                    var options = (p.ItemsSource ?? p.Items.ToList()).Cast<object>().Select(o => p.ItemDisplayBinding == null ? o?.ToString() : Display(p, o)).ToList();
                     Numbered(indent, $"picker \"{p.Title}\": {(p.SelectedIndex >= 0 && p.SelectedIndex < options.Count ? options[p.SelectedIndex] : "")}  {{{string.Join(" | ", options.Count > 0 ? options : p.Items.ToList())}}}",
                         new Act
                         {

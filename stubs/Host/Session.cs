@@ -335,6 +335,7 @@ namespace FentaNia.Host
             if (int.TryParse(target, out var n))
                 return n >= 1 && n <= s.Acts.Count ? s.Acts[n - 1] : throw new CommandError($"no item {n} on the screen");
             return s.Acts.FirstOrDefault(a => string.Equals(a.Label, target, StringComparison.OrdinalIgnoreCase))
+                ?? s.Acts.FirstOrDefault(a => string.Equals(Regex.Replace(a.Label ?? "", "^\\w+: ", ""), target, StringComparison.OrdinalIgnoreCase))
                 ?? s.Acts.FirstOrDefault(a => a.Label?.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0)
                 ?? throw new CommandError($"nothing called \"{target}\" on the screen");
         }
@@ -357,6 +358,8 @@ namespace FentaNia.Host
                 case "search":
                 case "pick":
                     (target, text) = Take(rest);
+                    if (text.Length > 1 && text.StartsWith("\"") && text.EndsWith("\""))
+                        text = text.Substring(1, text.Length - 2);
                     var act = Usable(Find(screen, target));
                     var action = verb == "pick" ? act.Pick : verb == "search" ? act.Search : act.Type;
                     (action ?? throw new CommandError($"can't {verb} into \"{act.Label}\""))(text);
