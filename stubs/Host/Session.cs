@@ -334,8 +334,10 @@ namespace FentaNia.Host
         {
             if (int.TryParse(target, out var n))
                 return n >= 1 && n <= s.Acts.Count ? s.Acts[n - 1] : throw new CommandError($"no item {n} on the screen");
-            return s.Acts.FirstOrDefault(a => string.Equals(a.Label, target, StringComparison.OrdinalIgnoreCase))
-                ?? s.Acts.FirstOrDefault(a => string.Equals(Regex.Replace(a.Label ?? "", "^\\w+: ", ""), target, StringComparison.OrdinalIgnoreCase))
+            // The same text as a list row and as the tappable inside it: the tappable is meant.
+            var same = s.Acts.Where(a => string.Equals(Regex.Replace(a.Label ?? "", "^\\w+: ", ""), target, StringComparison.OrdinalIgnoreCase)).ToList();
+            return same.FirstOrDefault(a => !(a.Element is ListView || a.Element is TableView))
+                ?? same.FirstOrDefault()
                 ?? s.Acts.FirstOrDefault(a => a.Label?.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0)
                 ?? throw new CommandError($"nothing called \"{target}\" on the screen");
         }
