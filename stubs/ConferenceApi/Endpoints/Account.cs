@@ -24,7 +24,7 @@ namespace ConferenceApi.Endpoints
             return user;
         }
 
-        static JObject ByLogin(Store store, string login) => store["accounts"].Children<JObject>()
+        public static JObject ByLogin(Store store, string login) => store["accounts"].Children<JObject>()
             .FirstOrDefault(a => string.Equals((string)a["Login"], login, StringComparison.OrdinalIgnoreCase));
 
         public static void Map(WebApplication app, Store store)

@@ -72,7 +72,7 @@ namespace ConferenceApi.Endpoints
                     var all = store["agendaQuestions"];
                     all.Add(new JObject
                     {
-                        ["Id"] = all.Select(q => (int)q["Id"]).DefaultIfEmpty(0).Max() + 1, ["AgendaItemId"] = int.Parse(form["agendaItemId"]),
+                        ["Id"] = Chat.NextId(all), ["AgendaItemId"] = int.Parse(form["agendaItemId"]),
                         ["PersonId"] = int.Parse(form["personId"]), ["Question"] = (string)form["question"],
                         ["QuestionDateTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ["Popularity"] = 0, ["Voters"] = new JArray()
                     });

@@ -29,7 +29,7 @@ namespace ConferenceApi.Endpoints
                         acc[(string)q["Field"]] = answers[(string)q["Id"]] ?? "";
                     var login = (string)acc["Login"];
                     if (!login.EndsWith("@" + form["Domain"], StringComparison.OrdinalIgnoreCase)) return Store.Json("NOT_AUTHORIZED");
-                    if (store["accounts"].Any(a => string.Equals((string)a["Login"], login, StringComparison.OrdinalIgnoreCase)))
+                    if (Account.ByLogin(store, login) != null)
                         return Store.Json("DUPLICATE_EMAIL");
                     var pid = store["accounts"].Max(a => (int)a["ParticipantId"]) + 1;
                     acc["ParticipantId"] = pid;

@@ -11,9 +11,7 @@ namespace ConferenceApi.Endpoints
         static IEnumerable<JObject> People(Store store, HttpContext ctx, string pid) =>
             store["participants"].Children<JObject>().Select(p =>
             {
-                var acc = store.Account((string)p["ParticipantId"]);
-                var user = acc == null ? new JObject() : Account.UserInfo(ctx, acc);
-                user.Merge(p);
+                var user = Chat.Person(store, ctx, p["ParticipantId"]);
                 user["IsFavourite"] = Favorite.Is(store, pid, "ParticipantId", p["ParticipantId"]);
                 return user;
             });
