@@ -52,6 +52,26 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void SpeakerIsRatedFromBothSpeakerLists()
+        {
+            void Rate(string speaker, int stars)
+            {
+                app.Run($"tap \"{speaker}\"");
+                Assert.Contains("popup AddRatingPopup", app.Run("click \"Oceń prelegenta\""));
+                app.Run($"click {stars}");
+                app.Run($"type \"Napisz komentarz\" Ocena {stars}");
+                Assert.Contains("Czy dodać ocenę prelegenta?", app.Run("click \"Zapisz ocenę\""));
+                Assert.DoesNotContain("AddRatingPopup", app.Run("alert ok"));
+            }
+            app.Open("Prelegenci");
+            Rate("Barbara Lewandowska", 4);
+            app.Run("menu");
+            app.Run("tap \"Prelegenci wg kategorii\"");
+            Rate("Joanna Kamińska", 5);
+            Assert.Equal(new[] { "1 4 Ocena 4", "3 5 Ocena 5" }, app.Store["ratings"].Select(r => $"{r["SpeakerId"]} {r["RatingValue"]} {r["Comment"]}"));
+        }
+
+        [Fact]
         public void CompaniesListsStarsDetailsAndLinks()
         {
             app.Open("Organizatorzy");

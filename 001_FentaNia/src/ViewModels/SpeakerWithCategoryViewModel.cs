@@ -10,7 +10,8 @@ using Xamarin.Forms;
 namespace FentaNia.ViewModels
 {
     /// <summary>
-    /// View model for speakers grouped by category, with a name search, favourites and the speaker
+    /// View model for speakers grouped by category, with a name search, favourites, the rating of
+    /// SpeakerViewModel and the speaker
     /// page (SpeakerView binds SelectedSpeaker of this same view model).
     /// </summary>
     class SpeakerWithCategoryViewModel : ViewModelBase
@@ -22,6 +23,7 @@ namespace FentaNia.ViewModels
         public ObservableCollection<SpeakerGroup> speakerList = new ObservableCollection<SpeakerGroup>();
         public Speaker selectedSpeaker;
         public ICommand addToFavoriteCommand;
+        private readonly SpeakerViewModel rating = new SpeakerViewModel(false);
 
         public ICommand SearchByName;
         public ICommand CancelSearchByName;
@@ -56,6 +58,7 @@ namespace FentaNia.ViewModels
             set
             {
                 SetProperty(ref selectedSpeaker, value);
+                rating.selectedSpeaker = selectedSpeaker;
                 if (selectedSpeaker != null)
                     Navigation.PushAsync(new SpeakerView { BindingContext = this });
             }
@@ -66,6 +69,8 @@ namespace FentaNia.ViewModels
             get => addToFavoriteCommand;
             set => SetProperty(ref addToFavoriteCommand, value);
         }
+
+        public ICommand AddRatingCommand => rating.AddRatingCommand;
 
         public void AddToFavorite(Speaker speaker)
         {
