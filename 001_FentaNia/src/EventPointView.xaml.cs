@@ -7,7 +7,7 @@ namespace FentaNia
     public partial class EventPointView : ContentPage
     {
         /// <summary>
-        /// Sets no BindingContext; the SelectedEvent and AddToFavoriteCommand bindings need one
+        /// Sets no BindingContext; the SelectedEvent and AddAbstractToFavoriteCommand bindings need one
         /// assigned.
         /// </summary>
         public EventPointView()

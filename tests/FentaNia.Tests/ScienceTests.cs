@@ -72,6 +72,24 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void SessionAbstractStarFavouritesTheAbstractAsTheAbstractsPageDoes()
+        {
+            app.Open("Program naukowy");
+            app.Run("tap \"11th November\"");
+            app.Run("tap \"Oczyszczanie ścieków\"");
+            Assert.Contains("Czy dodać abstrakt do ulubionych?", app.Run("tap 2"));
+            app.Run("alert ok");
+            Assert.True(Has("favorites", "AbstractId", 3));
+            Assert.Contains("Czy usunąć abstrakt z ulubionych?", app.Run("tap 2"));
+            app.Run("alert ok");
+            Assert.False(Has("favorites", "AbstractId", 3));
+            app.Run("tap 2");
+            app.Run("alert ok");
+            app.Run("menu");
+            Assert.Contains("Czy usunąć abstrakt z ulubionych?", app.Run("tap " + Star(app.Run("tap Abstrakty"), "O-03")));
+        }
+
+        [Fact]
         public void AccompanyingEventsSignUpCheckLimitAndClashThenSignOff()
         {
             string screen = app.Open("Wydarzenia towarzyszące");

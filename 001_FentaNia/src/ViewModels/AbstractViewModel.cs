@@ -35,9 +35,12 @@ namespace FentaNia.ViewModels
         }
 
         #region initialization
-        public AbstractViewModel()
+        public AbstractViewModel(bool loadData = true)
         {
-            LoadAbstractList();
+            if (loadData)
+            {
+                LoadAbstractList();
+            }
 
             SearchByName = new Command<string>((name) => SearchName(name));
             CancelSearchByName = new Command(() => CancelName());

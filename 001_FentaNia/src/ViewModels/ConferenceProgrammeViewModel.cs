@@ -46,6 +46,13 @@ namespace FentaNia.ViewModels
                 AddToFavorite(item);
             });
 
+            // The abstract stars of the session view go through the Abstracts page's own favourite
+            // code, over the session's abstracts.
+            AddAbstractToFavoriteCommand = new Xamarin.Forms.Command<Models.Abstract>(item =>
+            {
+                new AbstractViewModel(false) { AbstractList = new ObservableCollection<Models.Abstract>(SelectedEvent.AbstractList) }.AddToFavorite(item);
+            });
+
             if(myCalendarView)                            // MY CALENDAR
             {
                 LoadMyCalendarList();
@@ -358,6 +365,7 @@ namespace FentaNia.ViewModels
             }
         }
 
+        public ICommand AddAbstractToFavoriteCommand { get; }
 
         int activeTab;
         /// <summary>
