@@ -69,6 +69,21 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void TheSamePersonAndTheSameChatCanBeChosenAgain()
+        {
+            app.Open("Networking");
+            app.Run("tab Wyszukaj");
+            app.Run("tap \"Anna Nowak\"");
+            app.Run("click Anuluj");
+            Assert.Contains("popup AddInvitationPopUp", app.Run("tap \"Anna Nowak\""));
+            app.Run("click Anuluj");
+            app.Run("tab Chat");
+            app.Run("tap \"Lukas Weber\"");
+            app.Run("back");
+            Assert.Contains("(ChatView)", app.Run("tap \"Lukas Weber\""));
+        }
+
+        [Fact]
         public void StarredParticipantsAreTheFavouritesTab()
         {
             app.Open("Networking");
