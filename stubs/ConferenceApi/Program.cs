@@ -19,11 +19,13 @@ namespace ConferenceApi
             var app = builder.Build();
             // The app sends e.g. V//1611/pl//Account/Login and 12%3C:%3E340: collapse repeated '/', URL-decode, and
             // strip /mobileapp/restapi/vX.Y, the conference and the language segments, so routes are just /Controller/Action/...
+            // The conference is kept for the store, which answers from its own data where the seed has any.
             app.Use((ctx, next) =>
             {
                 var path = Regex.Replace(Uri.UnescapeDataString(ctx.Request.Path.Value ?? "/"), "/{2,}", "/");
                 var prefix = Regex.Match(path, @"^(/mobileapp/restapi/v[^/]+)?(/\d+(?=/))?(/[a-z]{2}(?=/))?");
                 ctx.Items["base"] = prefix.Value;
+                store.Conference.Value = prefix.Groups[2].Value.TrimStart('/');
                 ctx.Request.Path = "/" + path[prefix.Length..].Trim('/');
                 return next();
             });

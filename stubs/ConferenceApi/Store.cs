@@ -4,7 +4,8 @@ using Newtonsoft.Json.Linq;
 
 namespace ConferenceApi
 {
-    // seed.json is one object with one key per family ("accounts", "conferences", "menu", "aboutPages", ...).
+    // seed.json is one object with one key per family ("accounts", "conferences", "menu", "aboutPages", ...), and
+    // "perConference": {"<id>": {<family>: ...}} for the families a conference has of its own.
     // Endpoints read and change Data only inside lock (Gate).
     public class Store
     {
@@ -13,7 +14,11 @@ namespace ConferenceApi
 
         public Store(string seedPath) => Data = JObject.Parse(File.ReadAllText(seedPath));
 
-        public JArray this[string family] => (JArray)Data[family];
+        // The conference id in the path of the request being served; the server sets it for each request.
+        public readonly AsyncLocal<string> Conference = new AsyncLocal<string>();
+
+        // A family that "perConference" gives for that conference is read from there, every other one is shared.
+        public JArray this[string family] => (JArray)(Data["perConference"]?[Conference.Value ?? ""]?[family] ?? Data[family]);
 
         public JObject Account(string participantId) =>
             this["accounts"].Children<JObject>().FirstOrDefault(a => (string)a["ParticipantId"] == participantId);

@@ -75,6 +75,15 @@ namespace FentaNia.Tests
             {
                 Assert.Contains("(Dashboard)", app.Run("tap Warsztaty"));
                 Assert.Equal(1612, App.ConferenceId);
+                app.Run("menu");
+                string agenda = app.Run("tap Agenda");
+                Assert.Contains("-- 2026-10-06 --", agenda);
+                Assert.DoesNotContain("2026-05-18", agenda);
+                app.Run("menu");
+                app.Run("tap \"Wybór konferencji\"");
+                app.Run("tap \"Konferencja FentaNia 2026\"");
+                app.Run("menu");
+                Assert.Contains("-- 2026-05-18 --", app.Run("tap Agenda"));
                 App.ConferenceId = 0;
                 app.Start();
                 Assert.Contains("(ConferenceSelection)", app.Login("jan.kowalski@example.com", "tajne123"));
