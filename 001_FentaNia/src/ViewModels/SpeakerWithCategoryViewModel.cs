@@ -10,9 +10,8 @@ using Xamarin.Forms;
 namespace FentaNia.ViewModels
 {
     /// <summary>
-    /// View model for speakers grouped by category, with a name search, favourites, the rating of
-    /// SpeakerViewModel and the speaker
-    /// page (SpeakerView binds SelectedSpeaker of this same view model).
+    /// View model for speakers grouped by category, with a name search, favourites, SpeakerViewModel's
+    /// rating and the speaker page (SpeakerView binds SelectedSpeaker of this same view model).
     /// </summary>
     class SpeakerWithCategoryViewModel : ViewModelBase
     {
