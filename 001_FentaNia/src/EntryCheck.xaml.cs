@@ -61,6 +61,13 @@ namespace FentaNia
             FormUrlEncodedContent formData = null;
 
 
+            // Without a loaded zone there is nothing to check against.
+            if (zoneData == null)
+            {
+                StatusLbl.Text = "Connection error. Please try again.";
+                return;
+            }
+
             // Role check wins when both flags are set; when neither is set, action stays empty and
             // formData stays null.
             if (zoneData.IsRoleCheck)

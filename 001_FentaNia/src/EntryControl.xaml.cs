@@ -23,22 +23,31 @@ namespace FentaNia
         {
             InitializeComponent();
             // Fire-and-forget: the constructor returns before the zone arrives, and zoneData stays
-            // null until the request succeeds. If it fails, it stays null for good.
+            // null until the request succeeds. If it fails, it stays null for good and scans only
+            // show the connection error.
             GetZoneDataAsync(ZoneId);            
         }
 
         /// <summary>
-        /// Being async void, any exception here cannot be awaited or caught by the constructor.
+        /// Being async void, any exception here cannot be awaited or caught by the constructor, so
+        /// it is caught here.
         /// </summary>
         private async void GetZoneDataAsync(int ZoneId)
         {
             Uri uri = new Uri(string.Format($"{App.RestUrl}/{App.ConferenceId.ToString()}/Reception/GetZone/{ZoneId.ToString()}", string.Empty));
 
-            var response = await client.GetAsync(uri);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                zoneData = JsonConvert.DeserializeObject<ZoneData>(await response.Content.ReadAsStringAsync());
-                ZoneName.Text = zoneData.Name;
+                var response = await client.GetAsync(uri);
+                if (response.IsSuccessStatusCode)
+                {
+                    zoneData = JsonConvert.DeserializeObject<ZoneData>(await response.Content.ReadAsStringAsync());
+                    ZoneName.Text = zoneData.Name;
+                }
+            }
+            catch (Exception)
+            {
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
 
         }
@@ -47,48 +56,63 @@ namespace FentaNia
         {
             // Zone id, scanned tag and staff user id are joined into one path segment separated by
             // "<::>". This needs zoneData to be loaded already.
-            Uri uri = new Uri(string.Format($"{App.RestUrl}CheckEntry/{zoneData.Id.ToString()}<::>{NFCTag}<::>{App.userinfo.ParticipantId.ToString()}", string.Empty));
-
-            var response = await client.GetAsync(uri);
-            if (response.IsSuccessStatusCode)
+            if (zoneData == null)
             {
-                entryData = JsonConvert.DeserializeObject<EntryData>(await response.Content.ReadAsStringAsync());
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
+                return;
+            }
 
-                // An invalid pass takes the error branch before Access is read, so Access only
-                // matters for a recognised pass.
-                if (entryData.PassValid == true)
+            Uri uri = new Uri(string.Format($"{App.RestUrl}/{App.ConferenceId.ToString()}/Reception/CheckEntry/{zoneData.Id.ToString()}<::>{NFCTag}<::>{App.userinfo.ParticipantId.ToString()}", string.Empty));
+
+            try
+            {
+                var response = await client.GetAsync(uri);
+                if (response.IsSuccessStatusCode)
                 {
-                    IconImage.IsVisible = true;
-                    if (entryData.Access == true)
+                    entryData = JsonConvert.DeserializeObject<EntryData>(await response.Content.ReadAsStringAsync());
+                    // Nothing of the previous scan stays on screen, such as its confirm button.
+                    CleanNextScan();
+
+                    // An invalid pass takes the error branch before Access is read, so Access only
+                    // matters for a recognised pass.
+                    if (entryData.PassValid == true)
                     {
-                        BoxViewControl.BackgroundColor = Color.Green;
-                        IconImage.Source = "checked_symbol.png";
-                        ConfirmEntry.IsVisible = true;
+                        IconImage.IsVisible = true;
+                        if (entryData.Access == true)
+                        {
+                            BoxViewControl.BackgroundColor = Color.Green;
+                            IconImage.Source = "checked_symbol.png";
+                            ConfirmEntry.IsVisible = true;
+                        }
+                        else
+                        {
+                            BoxViewControl.BackgroundColor = Color.Red;
+                            IconImage.Source = "cross_sign.png";
+                            CheckControl.Text = "Uczestnik: " + entryData.Name + " NIE ma prawa dostępu ";
+                            Cancel.IsVisible = true;
+                        }
                     }
                     else
                     {
                         BoxViewControl.BackgroundColor = Color.Red;
-                        IconImage.Source = "cross_sign.png";
-                        CheckControl.Text = "Uczestnik: " + entryData.Name + " NIE ma prawa dostępu ";
+                        IconImage.Source = "error.png";
+                        IconImage.IsVisible = true;
+                        CheckControl.Text = "Nieprawidłowy identyfikator";
+                        CheckControl2.Text = "";
                         Cancel.IsVisible = true;
                     }
                 }
-                else
-                {
-                    BoxViewControl.BackgroundColor = Color.Red;
-                    IconImage.Source = "error.png";
-                    IconImage.IsVisible = true;
-                    CheckControl.Text = "Nieprawidłowy identyfikator";
-                    CheckControl2.Text = "";
-                    Cancel.IsVisible = true;
-                }
+            }
+            catch (Exception)
+            {
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
 
         }
 
         async void ConfirmEntryClickedAsync(object sender, EventArgs e)
         {
-            Uri uri = new Uri(string.Format($"{App.RestUrl}RegisterEntry", string.Empty));
+            Uri uri = new Uri(string.Format($"{App.RestUrl}/{App.ConferenceId.ToString()}/Reception/RegisterEntry", string.Empty));
 
             // These are form-encoded fields. entryData must still hold the result of the last
             // scan, since its PersonId is sent.
@@ -99,13 +123,20 @@ namespace FentaNia
                 new KeyValuePair<string, string>("userId", App.userinfo.ParticipantId.ToString()),
             });
 
-            var response = await client.PostAsync(uri, values);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                await response.Content.ReadAsStringAsync();
-                // The screen resets only after the server accepts the entry. On failure the result
-                // stays visible, so the entry can be sent again.
-                CleanNextScan();
+                var response = await client.PostAsync(uri, values);
+                if (response.IsSuccessStatusCode)
+                {
+                    await response.Content.ReadAsStringAsync();
+                    // The screen resets only after the server accepts the entry. On failure the result
+                    // stays visible, so the entry can be sent again.
+                    CleanNextScan();
+                }
+            }
+            catch (Exception)
+            {
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
         }
 
@@ -133,7 +164,9 @@ namespace FentaNia
 
         void ZoneHistoryClicked(object sender, EventArgs e)
         {
-            Navigation.PushModalAsync(new ZoneHistory(zoneData.Id));
+            // No history without a loaded zone.
+            if (zoneData != null)
+                Navigation.PushModalAsync(new ZoneHistory(zoneData.Id));
         }
 
         // The phone's reader hands each tag it reads to the scanner service; read only while this

@@ -40,12 +40,19 @@ namespace FentaNia
         private async void GetZoneDataAsync(int ZoneId)
         {
             var uriZoneData = new Uri(string.Format(App.RestUrl + "/" + App.ConferenceId.ToString() + "/Reception/GetZone/" + ZoneId.ToString(), string.Empty));
-            var response = await client.GetAsync(uriZoneData);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                var content = await response.Content.ReadAsStringAsync();
-                zoneData = JsonConvert.DeserializeObject<ZoneData>(content);
-                ZoneName.Text = zoneData.Name;
+                var response = await client.GetAsync(uriZoneData);
+                if (response.IsSuccessStatusCode)
+                {
+                    var content = await response.Content.ReadAsStringAsync();
+                    zoneData = JsonConvert.DeserializeObject<ZoneData>(content);
+                    ZoneName.Text = zoneData.Name;
+                }
+            }
+            catch (Exception)
+            {
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
         }
 
@@ -55,44 +62,59 @@ namespace FentaNia
             // segment joined by "<::>". The scanned text is inserted as it is, so any separator or
             // slash inside it changes the path. This call needs zoneData, so it depends on GetZone
             // having succeeded.
-            var uriCheckBarcode = new Uri(string.Format(App.RestUrl + "/" + App.ConferenceId.ToString() + "/Reception/" + "CheckEntryBarcode/" + zoneData.Id.ToString() + "<::>" + barcode + "<::>" + App.userinfo.ParticipantId.ToString(), string.Empty));
-            var response = await client.GetAsync(uriCheckBarcode);
-            if (response.IsSuccessStatusCode)
+            if (zoneData == null)
             {
-                var content = await response.Content.ReadAsStringAsync();
-                entryData = JsonConvert.DeserializeObject<EntryData>(content);
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
+                return;
+            }
 
-                // Three outcomes: a valid pass with access shows green and only the confirm
-                // button; a valid pass without access shows red, the name and only cancel; an
-                // invalid pass shows red with cancel.
-                if (entryData.PassValid)
+            var uriCheckBarcode = new Uri(string.Format(App.RestUrl + "/" + App.ConferenceId.ToString() + "/Reception/" + "CheckEntryBarcode/" + zoneData.Id.ToString() + "<::>" + barcode + "<::>" + App.userinfo.ParticipantId.ToString(), string.Empty));
+            try
+            {
+                var response = await client.GetAsync(uriCheckBarcode);
+                if (response.IsSuccessStatusCode)
                 {
-                    IconImage.IsVisible = true;
+                    var content = await response.Content.ReadAsStringAsync();
+                    entryData = JsonConvert.DeserializeObject<EntryData>(content);
+                    // Nothing of the previous scan stays on screen, such as its confirm button.
+                    CleanNextScan();
 
-                    if (entryData.Access)
+                    // Three outcomes: a valid pass with access shows green and only the confirm
+                    // button; a valid pass without access shows red, the name and only cancel; an
+                    // invalid pass shows red with cancel.
+                    if (entryData.PassValid)
                     {
-                        BoxViewControl.BackgroundColor = Color.Green;
-                        IconImage.Source = "checked_symbol.png";
-                        ConfirmEntry.IsVisible = true;
+                        IconImage.IsVisible = true;
+
+                        if (entryData.Access)
+                        {
+                            BoxViewControl.BackgroundColor = Color.Green;
+                            IconImage.Source = "checked_symbol.png";
+                            ConfirmEntry.IsVisible = true;
+                        }
+                        else
+                        {
+                            BoxViewControl.BackgroundColor = Color.Red;
+                            IconImage.Source = "cross_sign.png";
+                            CheckControl.Text = "Uczestnik: " + entryData.Name + " NIE ma prawa dostępu ";
+                            Cancel.IsVisible = true;
+                        }
                     }
                     else
                     {
                         BoxViewControl.BackgroundColor = Color.Red;
-                        IconImage.Source = "cross_sign.png";
-                        CheckControl.Text = "Uczestnik: " + entryData.Name + " NIE ma prawa dostępu ";
+                        IconImage.Source = "error.png";
+                        IconImage.IsVisible = true;
+                        CheckControl.Text = "Nieprawidłowy identyfikator";
+                        CheckControl2.Text = "";
                         Cancel.IsVisible = true;
                     }
-                }
-                else
-                {
-                    BoxViewControl.BackgroundColor = Color.Red;
-                    IconImage.Source = "error.png";
-                    IconImage.IsVisible = true;
-                    CheckControl.Text = "Nieprawidłowy identyfikator";
-                    CheckControl2.Text = "";
-                    Cancel.IsVisible = true;
-                }
 
+                }
+            }
+            catch (Exception)
+            {
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
         }
 
@@ -107,12 +129,19 @@ namespace FentaNia
             var content = new FormUrlEncodedContent(keyValues);
             // Only a successful response resets the screen; otherwise the green result and the
             // confirm button stay visible, so the same entry can be sent again.
-            var response = await client.PostAsync(uriConfirmEntry, content);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                // The response body is read but not used.
-                await response.Content.ReadAsStringAsync();
-                CleanNextScan();
+                var response = await client.PostAsync(uriConfirmEntry, content);
+                if (response.IsSuccessStatusCode)
+                {
+                    // The response body is read but not used.
+                    await response.Content.ReadAsStringAsync();
+                    CleanNextScan();
+                }
+            }
+            catch (Exception)
+            {
+                CheckControl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
         }
 

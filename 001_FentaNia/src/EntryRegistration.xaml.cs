@@ -29,8 +29,8 @@ namespace FentaNia
             IsExit = !IsEntrance;
 
             // Fire-and-forget async void; the constructor returns before the zone arrives, so
-            // zoneData stays null until the response lands, and a scan before that fails on
-            // zoneData.Id outside the try block.
+            // zoneData stays null until the response lands, and a scan before that only shows the
+            // connection error.
             GetZoneDataAsync(ZoneId);
             InitializeComponent ();
         }
@@ -38,16 +38,23 @@ namespace FentaNia
         private async void GetZoneDataAsync(int ZoneId)
         {
             Uri RequestUri = new Uri(string.Format(App.RestUrl + "/" + App.ConferenceId.ToString() + "/Reception/GetZone/" + ZoneId.ToString(), string.Empty));
-            HttpResponseMessage response = await client.GetAsync(RequestUri);
-
-            // On a failed status the zone label stays empty and zoneData stays null, with no
-            // message shown.
-            if (response.IsSuccessStatusCode)
+            try
             {
-                zoneData = JsonConvert.DeserializeObject<ZoneData>(await response.Content.ReadAsStringAsync());
-                // Runs after InitializeComponent only because the await yields first; ZoneNameLbl
-                // is null until then.
-                this.ZoneNameLbl.Text = zoneData.Name;
+                HttpResponseMessage response = await client.GetAsync(RequestUri);
+
+                // On a failed status the zone label stays empty and zoneData stays null, with no
+                // message shown.
+                if (response.IsSuccessStatusCode)
+                {
+                    zoneData = JsonConvert.DeserializeObject<ZoneData>(await response.Content.ReadAsStringAsync());
+                    // Runs after InitializeComponent only because the await yields first; ZoneNameLbl
+                    // is null until then.
+                    this.ZoneNameLbl.Text = zoneData.Name;
+                }
+            }
+            catch (Exception)
+            {
+                StatusLbl.Text = "Connection error. Please try again.";
             }
         }
 
@@ -63,6 +70,13 @@ namespace FentaNia
 
             string APIName = "";
             FormUrlEncodedContent content = null;
+
+            // Without a loaded zone there is nothing to register in.
+            if (zoneData == null)
+            {
+                StatusLbl.Text = "Connection error. Please try again.";
+                return;
+            }
 
             if (IsEntrance)
             {

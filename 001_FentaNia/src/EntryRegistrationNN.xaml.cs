@@ -33,8 +33,8 @@ namespace FentaNia
             this.IsExit = !IsEntrance;
             
             // The first await inside yields, so InitializeComponent runs before ZoneNameLbl is
-            // set. zoneData stays null until the zone response arrives, and both scanning and the
-            // toolbar read zoneData.Id.
+            // set. zoneData stays null until the zone response arrives; until then scanning shows
+            // the connection error and the toolbar does nothing.
             GetZoneDataAsync(ZoneId);
 
             InitializeComponent();
@@ -46,12 +46,19 @@ namespace FentaNia
             // path unchanged.
             var uri = new Uri(string.Format(App.RestUrlBase + "/ReceptionNN/GetZone/"+ ZoneId.ToString(), string.Empty));
 
-            var response = await client.GetAsync(uri);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                var content = await response.Content.ReadAsStringAsync();
-                zoneData = JsonConvert.DeserializeObject<ZoneData>(content);
-                ZoneNameLbl.Text = zoneData.Name;
+                var response = await client.GetAsync(uri);
+                if (response.IsSuccessStatusCode)
+                {
+                    var content = await response.Content.ReadAsStringAsync();
+                    zoneData = JsonConvert.DeserializeObject<ZoneData>(content);
+                    ZoneNameLbl.Text = zoneData.Name;
+                }
+            }
+            catch (Exception)
+            {
+                StatusLbl.Text = "Błąd połączenia. Spróbuj ponownie.";
             }
         }
         //rejestracja wejścia/wyjścia na terenie
@@ -67,6 +74,13 @@ namespace FentaNia
 
             string URLpath = "";
             FormUrlEncodedContent formData =null;
+
+            // Without a loaded zone there is nothing to register in.
+            if (zoneData == null)
+            {
+                StatusLbl.Text = "Błąd połączenia. Spróbuj ponownie.";
+                return;
+            }
 
             if (IsEntrance)
             {
@@ -158,7 +172,8 @@ namespace FentaNia
         /// </summary>
         private void ToolbarItem_Clicked(object sender, EventArgs e)
         {
-            Navigation.PushAsync(new EntrySearchParticipant(zoneData.Id));
+            if (zoneData != null)
+                Navigation.PushAsync(new EntrySearchParticipant(zoneData.Id));
         }
     }
 }

@@ -53,6 +53,9 @@ namespace FentaNia.Tests
 
         public string Run(string command) => Session.Run(command);
 
+        /// <summary>The server stops, as a lost network would look to the app; Start brings it back.</summary>
+        public void ServerDown() => Server.StopAsync().Wait();
+
         public string Login(string login, string password)
         {
             Run($"type Login {login}");

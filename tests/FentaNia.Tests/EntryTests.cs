@@ -84,6 +84,26 @@ namespace FentaNia.Tests
             app.Run("click 1");
             Assert.Contains("Piotr Nowy NIE ma prawa dostępu", app.Run("scan 1611000103"));
             Assert.DoesNotContain("Piotr", app.Run("click Anuluj"));
+            app.Run("click 1");
+            app.Run("scan 1611000101");
+            app.Run("click 1");
+            Assert.DoesNotContain("Rejestruj wejście", app.Run("scan 1611000103"));
+        }
+
+        [Fact]
+        public void WithoutTheServerTheZonePagesShowTheConnectionErrorAndKeepRunning()
+        {
+            // Zone, what opens the scanner, what else the page offers, the error it shows.
+            foreach (var (zone, before, after, error) in new[] { ("Strefa prelegentów", "show", "show", "Connection error"),
+                ("Wejście główne", "show", "click 1", "Błąd połączenia"), ("Wyjście główne", "show", "show", "Connection error"),
+                ("Sala plenarna", "show", "click \"Historia strefy\"", "Błąd połączenia"), ("Strefa wystawców", "click 1", "show", "Błąd połączenia") })
+            {
+                Zones();
+                app.ServerDown();
+                string screen = app.Run($"click \"{zone}\"") + app.Run(before) + app.Run("scan 1611000101") + app.Run(after);
+                Assert.Contains(error, screen);
+                Assert.DoesNotContain("[host] error", screen);
+            }
         }
 
         [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the conference REST server: Reception and ReceptionNN controllers (entry control: zones, access checks,
-// entrances and exits) plus the root CheckEntry, RegisterEntry and GetZoneEntries calls.
+// entrances and exits) plus the root GetZoneEntries call.
 using Newtonsoft.Json.Linq;
 
 namespace ConferenceApi.Endpoints
@@ -134,9 +134,8 @@ namespace ConferenceApi.Endpoints
             app.MapPost("/ReceptionNN/RegisterEntrance", (HttpRequest req) => RegisterByBarcode(req, store, false, true));
             app.MapPost("/ReceptionNN/RegisterExit", (HttpRequest req) => RegisterByBarcode(req, store, true, true));
             app.MapGet("/Reception/CheckEntryBarcode/{key}", (string key) => EntryData(store, key));
-            app.MapGet("/CheckEntry/{key}", (string key) => EntryData(store, key));
+            app.MapGet("/Reception/CheckEntry/{key}", (string key) => EntryData(store, key));
             app.MapPost("/Reception/RegisterEntry", (HttpRequest req) => RegisterEntry(req, store));
-            app.MapPost("/RegisterEntry", (HttpRequest req) => RegisterEntry(req, store));
             // RC11: the zone's entrances in order.
             app.MapGet("/GetZoneEntries/{zoneId}", (string zoneId) =>
             {
