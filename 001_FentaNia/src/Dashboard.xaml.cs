@@ -31,8 +31,12 @@ namespace FentaNia
             // On a null stream both images keep their bound avatar.
             if (imgStream != null)
             {
-                obraz.Source = ImageSource.FromStream(() => imgStream);
-                obrazSquare.Source = ImageSource.FromStream(() => imgStream);
+                // Each image reads the picture from its own stream; one stream is used up by the
+                // first reader.
+                var picture = new System.IO.MemoryStream();
+                await imgStream.CopyToAsync(picture);
+                obraz.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(picture.ToArray()));
+                obrazSquare.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(picture.ToArray()));
             }
             (sender as Button).IsEnabled = true;
 

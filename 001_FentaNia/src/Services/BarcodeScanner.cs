@@ -40,9 +40,9 @@ namespace FentaNia.Services
 
         public static void Start()
         {
-            // Start, Stop and IsActive dereference the driver and throw before InitDriver has run;
-            // check IsLoaded first.
-            if(IsActive()) {
+            // Without a driver (InitDriver never ran, as on a phone with no hardware scanner) Start
+            // and Stop do nothing and IsActive is false.
+            if(!IsLoaded || IsActive()) {
                 return;
             }
 
@@ -60,7 +60,7 @@ namespace FentaNia.Services
 
         public static bool IsActive()
         {
-            return driver.IsActive();
+            return IsLoaded && driver.IsActive();
         }
     }
 

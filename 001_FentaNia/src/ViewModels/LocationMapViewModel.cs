@@ -17,7 +17,7 @@ namespace FentaNia.ViewModels
             // Distance.FromKilometers(2) gives the radius, so the initial view spans about 4 km
             // across.
             StartMapSpan = MapSpan.FromCenterAndRadius(new Position(52.224843, 21.063332), Distance.FromKilometers(2));
-
+            LoadMapPins();
         }
 
         private MapSpan startMapSpan;
