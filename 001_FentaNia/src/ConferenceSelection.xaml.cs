@@ -20,7 +20,13 @@ public partial class ConferenceSelection : ContentPage
                 App.Installation = ((Conference)(e.SelectedItem)).Installation;
                 App.ConferenceId = ((Conference)(e.SelectedItem)).Id;
 
-            await (BindingContext as ConferenceSelectionViewModel).LoginToConference();
+            // A failed login stays on this list, with the choice cleared so it can be made again.
+            if (!await (BindingContext as ConferenceSelectionViewModel).LoginToConference())
+            {
+                await DisplayAlert(Resx.AppLang.BLAD_LOGOWANIA, "Błąd połączenia. Spróbuj ponownie.", "OK");
+                ((ListView)sender).SelectedItem = null;
+                return;
+            }
 
             // Replacing the root page leaves no back navigation to this list.
             Application.Current.MainPage = new MainMenu();

@@ -148,7 +148,11 @@ namespace FentaNia
                         else
                         {
                             ConferenceREST ConferenceData = new ConferenceREST();
-                            await ConferenceData.LoginToConference(App.userinfo);
+                            if (!await ConferenceData.LoginToConference(App.userinfo))
+                            {
+                                await DisplayAlert(AppLang.BLAD_LOGOWANIA, "Błąd połączenia. Spróbuj ponownie.", "OK");
+                                return;
+                            }
 
                             var page = new MainMenu();
                             Application.Current.MainPage = page;
@@ -158,6 +162,8 @@ namespace FentaNia
             }
             catch (Exception)
             {
+                // The request failed or its reply could not be read.
+                await DisplayAlert(AppLang.BLAD_LOGOWANIA, "Błąd połączenia. Spróbuj ponownie.", "OK");
                 return;
             }
 

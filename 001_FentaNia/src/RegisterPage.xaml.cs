@@ -27,8 +27,9 @@ namespace FentaNia
         private async void LoadRegistrationFormAsync()
         {
             // Must finish before the table is built, since Form and RegistrationTermList are
-            // filled by this call.
-            await model.LoadRegistrationForm();
+            // filled by this call; when they could not be loaded no table is built.
+            if (!await model.LoadRegistrationForm())
+                return;
             var table = new TableRoot("Formularz rejestracji");
 
             var userFormSection = new TableSection("Dane osobowe");

@@ -141,6 +141,19 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void AFailedLoginIsReportedAndAnUnreadableMenuStillOffersLogout()
+        {
+            app.Start();
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", Jan());
+            Assert.Contains("(LoginPage)", app.Run("alert ok"));
+            app.Start();
+            app.Store["menu"][0]["Id"] = "x";
+            Jan();
+            Assert.Contains("Wyloguj", app.Run("menu"));
+        }
+
+        [Fact]
         public void ForcedChangeOrWrongPasswordStoresNoCredentials()
         {
             app.Start();

@@ -166,6 +166,19 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void AQuestionThatIsNotSavedIsReportedAndStaysInThePopup()
+        {
+            app.Open("Pytania do prelegentów");
+            app.Run("tap \"Wykład otwierający\"");
+            app.Run("click \"Zadaj pytanie\"");
+            app.Run("type \"Wprowadź pytanie\" Czy będzie nagranie?");
+            app.ServerDown();
+            app.Run("click \"Dodaj pytanie\"");
+            Assert.Contains("Błąd połączenia", app.Run("alert ok"));
+            Assert.Contains("editor \"Wprowadź pytanie\": Czy będzie nagranie?", app.Run("alert ok"));
+        }
+
+        [Fact]
         public void FavouritesAreKeptPerParticipantAndQuestionsSupportedOncePerPerson()
         {
             app.Open("Moje sesje", "anna.nowak@example.com", "haslo456");

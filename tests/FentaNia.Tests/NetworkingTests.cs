@@ -66,6 +66,11 @@ namespace FentaNia.Tests
                 { ["chatId"] = "3", ["personId"] = "102", ["message"] = "Witaj Janie" }));
             Assert.DoesNotContain("Witaj Janie", app.Run("show"));
             Assert.Matches(@"Dzień dobry\n.*Anna \| Nowak \| .* \| Witaj Janie", app.Run("wait 6000"));
+
+            app.Run("type \"Wpisz wiadomość\" Do jutra");
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", app.Run("click {f1d8}"));
+            Assert.Contains("entry \"Wpisz wiadomość\": Do jutra", app.Run("alert ok"));
         }
 
         [Fact]

@@ -123,6 +123,23 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void AFailedBookingOrSpeakerListIsReported()
+        {
+            app.Open("Eksperci");
+            app.Run("tap \"Halina Dąbrowska\"");
+            app.Run("click \"Umów spotkanie\"");
+            app.Run("pick 1 10:30-11:00");
+            app.ServerDown();
+            app.Run("click Potwierdź");
+            Assert.Contains("Błąd połączenia", app.Run("alert ok"));
+            app.Start();
+            app.Login("jan.kowalski@example.com", "tajne123");
+            app.Run("menu");
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", app.Run("tap Prelegenci"));
+        }
+
+        [Fact]
         public void ParticipantsAreFilteredOnTheServerAndOpenWithTheirLinks()
         {
             Assert.Contains("Jan Kowalski", app.Open("Uczestnicy"));

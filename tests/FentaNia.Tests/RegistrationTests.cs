@@ -54,6 +54,20 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void FailedLoadsAndLoginsAreReportedAndTheUserStays()
+        {
+            app.Open("Rejestracja");
+            app.ServerDown();
+            string screen = app.Run("click Rejestracja");
+            Assert.Contains("Błąd połączenia", screen);
+            Assert.DoesNotContain("[host] error", screen);
+            app.Open("Wybór konferencji");
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", app.Run("tap \"Konferencja FentaNia 2026\""));
+            Assert.Contains("(ConferenceSelection)", app.Run("alert ok"));
+        }
+
+        [Fact]
         public void TermLinkOpensTheBrowser()
         {
             app.Open("Rejestracja");

@@ -39,10 +39,10 @@ namespace FentaNia.Models
         }
 
         /// <summary>
-        /// Sends a form post with the current ParticipantId. Failures and non-success replies are
-        /// swallowed, so the caller cannot tell whether the save worked.
+        /// Sends a form post with the current ParticipantId. Returns false when the request fails
+        /// or the reply is not a success, so the caller can tell whether the save worked.
         /// </summary>
-        public async Task SaveNewQuestion(int AgendaItemId, AgendaQuestion question)
+        public async Task<bool> SaveNewQuestion(int AgendaItemId, AgendaQuestion question)
         {
             try
             {
@@ -66,9 +66,11 @@ namespace FentaNia.Models
                 {
                     var content = await response.Content.ReadAsStringAsync();
                 }
+                return response.IsSuccessStatusCode;
             }
             catch (Exception)
             {
+                return false;
             }
         }
 

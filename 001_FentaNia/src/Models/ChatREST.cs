@@ -133,10 +133,10 @@ namespace FentaNia.Models
         }
 
         /// <summary>
-        /// Posts a message as the current participant; failures are swallowed, so a message that
-        /// was not sent is not reported.
+        /// Posts a message as the current participant; returns false when the request fails or the
+        /// reply is not a success, so a message that was not sent is reported.
         /// </summary>
-        public async Task AddMessage(int chatId, string message)
+        public async Task<bool> AddMessage(int chatId, string message)
         {
             try
             {
@@ -159,8 +159,9 @@ namespace FentaNia.Models
                 {
                     string contentResponse = await response.Content.ReadAsStringAsync();
                 }
+                return response.IsSuccessStatusCode;
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { return false; }
         }
     }
 }

@@ -108,8 +108,8 @@ namespace FentaNia.Models
                     // arrive in quotes.
                     var responseData = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(responseString);
 
-                    // Any reply other than these four codes, and any failure, shows nothing to the
-                    // user.
+                    // Any reply other than these four codes shows nothing to the user; a failed
+                    // request or an unreadable reply shows the connection error below.
                     if (responseData == "OK")
                     {
                         var config = new AlertConfig();
@@ -138,7 +138,9 @@ namespace FentaNia.Models
             }
             catch (Exception ex)
             {
-
+                var config = new AlertConfig();
+                config.Message = "Błąd połączenia. Spróbuj ponownie.";
+                UserDialogs.Instance.Alert(config);
             }
 
         }

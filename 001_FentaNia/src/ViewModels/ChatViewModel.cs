@@ -98,7 +98,12 @@ namespace FentaNia.ViewModels
             if ((message != null) && (message != string.Empty))
             {
                 ChatREST chatRest = new ChatREST();
-                await chatRest.AddMessage(invitation.Id, message);
+                // A message that was not sent stays in the entry, so it can be sent again.
+                if (!await chatRest.AddMessage(invitation.Id, message))
+                {
+                    UserDialogs.Instance.Alert(new AlertConfig() { Message = "Błąd połączenia. Spróbuj ponownie." });
+                    return;
+                }
                 Message = "";
                 LoadChatList();
             }

@@ -41,20 +41,21 @@ namespace FentaNia.ViewModels
         }
 
         /// <summary>
-        /// Failures are swallowed, so callers awaiting this cannot tell whether the login
+        /// Returns false when the login failed, so callers awaiting this can tell whether it
         /// succeeded.
         /// </summary>
-        public async Task LoginToConference()
+        public async Task<bool> LoginToConference()
         {
             try
             {
                 ConferenceREST conferenceRest = new ConferenceREST();
 
-                await conferenceRest.LoginToConference(App.userinfo);
+                return await conferenceRest.LoginToConference(App.userinfo);
 
             }
             catch (Exception ex)
             {
+                return false;
             }
         }
         public ObservableCollection<Conference> ConferenceList

@@ -22,7 +22,8 @@ namespace FentaNia.ViewModels
             try
             {
                 MenuItemREST menuItemREST = new MenuItemREST();
-                ObservableCollection<Coffee.Models.MenuItem> menu = await menuItemREST.LoadMenuItemsListAsync();
+                // A failed load gives null; the menu then holds the logout entry alone.
+                ObservableCollection<Coffee.Models.MenuItem> menu = await menuItemREST.LoadMenuItemsListAsync() ?? new ObservableCollection<Coffee.Models.MenuItem>();
 
                 //Menu wyloguj
                 Coffee.Models.MenuItem logoutMenu = new Coffee.Models.MenuItem();
@@ -33,8 +34,6 @@ namespace FentaNia.ViewModels
                 // "LogOut" is what marks the entry.
                 menu.Add(logoutMenu);
 
-                // If loading throws, the catch skips this line and the menu stays empty, with no
-                // logout entry either.
                 MenuItems = menu;
 
             }

@@ -292,9 +292,15 @@ namespace FentaNia.ViewModels
                 if (result)
                 {
                     AgendaQuestionREST agendaQuestionRest = new AgendaQuestionREST();
-                    // On failure the exception escapes this async lambda, so the popup stays open
-                    // and the list is not reloaded.
-                    await agendaQuestionRest.SaveNewQuestion(AgentaItemId, NewQuestion);
+                    // On failure the popup stays open with the question and the list is not
+                    // reloaded.
+                    if (!await agendaQuestionRest.SaveNewQuestion(AgentaItemId, NewQuestion))
+                    {
+                        AlertConfig alertConfig = new AlertConfig();
+                        alertConfig.Message = "Błąd połączenia. Spróbuj ponownie.";
+                        UserDialogs.Instance.Alert(alertConfig);
+                        return;
+                    }
 
                     // The popup closes before the reload so the refreshed list is shown
                     // underneath.

@@ -31,7 +31,10 @@ namespace FentaNia.ViewModels
             SaveCommand = new Command(() => SaveRegistrationForm());
         }
 
-        public async System.Threading.Tasks.Task LoadRegistrationForm()
+        /// <summary>
+        /// Returns false, after telling the user, when the form or its terms could not be loaded.
+        /// </summary>
+        public async System.Threading.Tasks.Task<bool> LoadRegistrationForm()
         {
             try
             {
@@ -41,6 +44,15 @@ namespace FentaNia.ViewModels
             catch (Exception ex)
             {
             }
+            // The loaders give null when the request fails, and a form without questions when the
+            // reply is not a success.
+            if (Form?.QuestionList != null && RegistrationTermList != null)
+                return true;
+            AlertConfig alertConfigError = new AlertConfig();
+            alertConfigError.Message = "Błąd połączenia. Spróbuj ponownie.";
+            alertConfigError.OkText = "OK";
+            UserDialogs.Instance.Alert(alertConfigError);
+            return false;
         }
 
         public Form Form

@@ -44,6 +44,9 @@ namespace FentaNia.ViewModels
             try
             {
                 SpeakerList = await new SpeakerREST().LoadSpeakersListAsync();
+                // A failed request gives null: the list stays empty and the user is told.
+                if (SpeakerList == null)
+                    UserDialogs.Instance.Alert(new AlertConfig() { Message = "Błąd połączenia. Spróbuj ponownie." });
             }
             catch (Exception ex)
             {

@@ -45,7 +45,10 @@ namespace Coffee.Models
         }
 
 
-        public async Task LoginToConference(UserInfo userinfo)
+        /// <summary>
+        /// Returns false when the request fails, its reply cannot be read or is not a success.
+        /// </summary>
+        public async Task<bool> LoginToConference(UserInfo userinfo)
         {
 
             try
@@ -53,7 +56,7 @@ namespace Coffee.Models
                 var httpClient = new System.Net.Http.HttpClient();
                 httpClient.MaxResponseContentBufferSize = 256000;
 
-                var jsonData = JsonConvert.SerializeObject(App.userinfo);
+                var jsonData = JsonConvert.SerializeObject(userinfo);
                 var content1 = new StringContent(jsonData, Encoding.UTF8, "application/json");
 
                 var postData = new FormUrlEncodedContent(new[]{
@@ -69,10 +72,12 @@ namespace Coffee.Models
                     App.userinfo = JsonConvert.DeserializeObject<UserInfo>(content);
                     var tmp = App.userinfo.ParticipantId;
                 }
+                return response.IsSuccessStatusCode;
 
             }
             catch (Exception ex)
             {
+                return false;
             }
         }
 
