@@ -79,7 +79,7 @@ namespace FentaNia
                 StyleClass = new List<string> { "agendaList" },
                 ItemTemplate = new DataTemplate(LoadAgendaItemCell)
             };
-            Grid.SetColumnSpan(AgendaListViewDay1, 1);
+            Grid.SetColumnSpan(AgendaListViewDay1, 3);
             Grid.SetRow(AgendaListViewDay1, 1);
             AgendaListViewDay1.SetBinding(VisualElement.IsVisibleProperty, "Day1Visible");
             AgendaListViewDay1.SetBinding(ListView.HasUnevenRowsProperty, "HasUnevenRowsFix");

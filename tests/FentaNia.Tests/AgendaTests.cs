@@ -100,6 +100,8 @@ namespace FentaNia.Tests
             screen = app.Run("tap \"Moje sesje\"");
             Assert.Contains("Wykład otwierający", screen);
             Assert.DoesNotContain("Panel: chmura", screen);
+            var days = (Grid)((ContentPage)((NavigationPage)((FlyoutPage)Application.Current.MainPage).Detail).CurrentPage).Content;
+            Assert.Single(days.Children.OfType<ListView>().Select(Grid.GetColumnSpan).Distinct());
             screen = app.Run("click " + Under(screen, "Wykład otwierający", "{ArrowDown}"));
             Assert.Contains("Barbara Lewandowska", screen);
             Assert.DoesNotContain("Barbara Lewandowska", app.Run("click " + Under(screen, "Wykład otwierający", "{ArrowUp}")));

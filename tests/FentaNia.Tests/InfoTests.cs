@@ -1,3 +1,4 @@
+using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -68,6 +69,11 @@ namespace FentaNia.Tests
             Assert.Contains("[2] row: {Bell} | Witamy", screen);
             Assert.DoesNotContain("Spotkanie B2B", screen);
             Assert.Contains("[1] row: {Bell} | Spotkanie B2B", app.Open("Powiadomienia", "anna.nowak@example.com", "haslo456"));
+            app.Start();
+            app.Store["announcements"].Add(new JObject { ["Id"] = 4, ["ParticipantId"] = 0, ["Type"] = "news", ["Title"] = "Nowy typ", ["Message"] = "", ["Date"] = "2026-05-18 10:00" });
+            app.Login("jan.kowalski@example.com", "tajne123");
+            app.Run("menu");
+            Assert.Contains("Nowy typ", app.Run("tap Powiadomienia"));
         }
 
         [Fact]

@@ -74,6 +74,21 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void AMessageOfANewDayAppearsAndALongChatOpens()
+        {
+            app.Start();
+            OpenAs(Jan, "tajne123", "Networking");
+            app.Run("tap \"Lukas Weber\"");
+            void Lukas(string message) => new HttpClient().PostAsync(ConferenceApi.Server.RestUrl(app.Server) + "1611/pl/Chat/AddMessage", new FormUrlEncodedContent(
+                new Dictionary<string, string> { ["chatId"] = "1", ["personId"] = "105", ["message"] = message })).Wait();
+            Lukas("Dzień dobry, to już nowy dzień");
+            Assert.Contains("Dzień dobry, to już nowy dzień", app.Run("wait 6000"));
+            Lukas(new string('x', 300000));
+            app.Run("back");
+            Assert.Contains("Dzień dobry! Spotkamy się na lunchu?", app.Run("tap \"Lukas Weber\""));
+        }
+
+        [Fact]
         public void TheSamePersonAndTheSameChatCanBeChosenAgain()
         {
             app.Open("Networking");
@@ -110,6 +125,8 @@ namespace FentaNia.Tests
             string popup = app.Run("click 2");
             Assert.Contains("picker \"Date\":   {18.05.2026 | 19.05.2026}", popup);
             Assert.Contains("picker \"Time\":   {11:00 | 12:00 | 13:00}", popup); // 10:00 Jan meets Lukas
+            Assert.Contains("Please choose the date and hour", app.Run("click Wyślij zaproszenie"));
+            app.Run("alert ok");
             app.Run("pick Date 19.05.2026");
             app.Run("pick Time 12:00");
             Assert.Contains("There are no available tables", app.Run("click Wyślij zaproszenie"));

@@ -109,7 +109,12 @@ namespace FentaNia.Tests
         [Fact]
         public void TheLimitCountsOnlyTheEventsGroupAndAFullEventHasNoTick()
         {
-            string screen = app.Open("Wydarzenia towarzyszące");
+            app.Start();
+            foreach (var e in app.Store["accompanyingEvents"].Take(2).SelectMany(day => day))
+                e["Category"] = "Roundtables";
+            app.Login("jan.kowalski@example.com", "tajne123");
+            app.Run("menu");
+            string screen = app.Run("tap \"Wydarzenia towarzyszące\"");
             Assert.EndsWith("Sala 202", screen.Split('\n').First(l => l.Contains("Industry and science")));
             app.Run("tap " + Star(screen, "Water in the city"));
             app.Run("alert ok");

@@ -40,9 +40,9 @@ namespace FentaNia.Models
                     icon = "CalendarCheck";
                 }
 
-                // Any other type leaves icon empty, GetField returns null and the getter throws
-                // NullReferenceException, so a new announcement type needs a branch here.
-                return typeof(FontAwesomeIcons).GetField(icon).GetRawConstantValue().ToString();
+                // Any other type leaves icon empty, GetField returns null and the announcement is
+                // shown without an icon; a new announcement type needs a branch here for one.
+                return typeof(FontAwesomeIcons).GetField(icon)?.GetRawConstantValue().ToString();
             }
         }
     }

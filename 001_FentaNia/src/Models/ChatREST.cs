@@ -21,7 +21,8 @@ namespace FentaNia.Models
             try
             {
                 HttpClient client = new HttpClient();
-                client.MaxResponseContentBufferSize = 256000;
+                // The whole history comes in one reply, so its size is not capped.
+                client.MaxResponseContentBufferSize = int.MaxValue;
                 string parameters = string.Empty;
 
                 Uri uri = new Uri(string.Format(App.RestUrlBase + "Chat/GetChatMessages/" + chatId.ToString(), parameters));
@@ -84,7 +85,8 @@ namespace FentaNia.Models
             try
             {
                 HttpClient client = new HttpClient();
-                client.MaxResponseContentBufferSize = 256000;
+                // However many messages came since the last one, they come in one reply.
+                client.MaxResponseContentBufferSize = int.MaxValue;
                 string parameters = string.Empty;
 
                 // Chat id and last message id form one path segment joined by "<:>", e.g. chat 12

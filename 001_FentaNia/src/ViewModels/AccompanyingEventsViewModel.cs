@@ -78,8 +78,8 @@ namespace FentaNia.ViewModels
                         }
                     }
 
-                    // Any group at its limit blocks, even a group on a different day from item.
-                    if (countgroup >= group.MaxSelected)
+                    // Only the day group that holds item can block it.
+                    if (group.Contains(item) && countgroup >= group.MaxSelected)
                     {
                         AlertConfig alertConfig;
                         alertConfig = new AlertConfig();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Input;
 using Plugin.FirebasePushNotification;
 using SOLVEVAN.Xamarin.Toolkit;
@@ -136,8 +137,7 @@ namespace FentaNia.ViewModels
                 {
                     foreach(ChatDateGroup oldChat in chatList)
                     {
-                        // New messages are added only to date groups already shown, so messages
-                        // from a new date are not added until the list is fully reloaded.
+                        // New messages join the date group already shown for their date.
                         if(oldChat.DateGroup == dateGroup.DateGroup)
                         {
                             foreach (ChatMessage chatMessage in dateGroup)
@@ -146,6 +146,12 @@ namespace FentaNia.ViewModels
                                 lastMessageId = chatMessage.Id;
                             }
                         }
+                    }
+                    // Messages from a date not shown yet come as a new date group.
+                    if (!chatList.Any(oldChat => oldChat.DateGroup == dateGroup.DateGroup))
+                    {
+                        chatList.Add(dateGroup);
+                        lastMessageId = dateGroup.LastMessageId;
                     }
                 }
 

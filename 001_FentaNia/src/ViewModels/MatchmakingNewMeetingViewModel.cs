@@ -208,11 +208,22 @@ namespace FentaNia.ViewModels
         }
 
         /// <summary>
-        /// SelectedDate and SelectedHour are dereferenced directly, so both pickers must have a
-        /// value before sending.
+        /// Both pickers must have a value before sending; without one the user is asked to choose
+        /// and the popup stays open.
         /// </summary>
         public async void SendInvitation()
         {
+            if (SelectedDate == null || SelectedHour == null)
+            {
+                AlertConfig alert = new AlertConfig()
+                {
+                    Message = "Please choose the date and hour of the meeting"
+                };
+                UserDialogs.Instance.Alert(alert);
+                return;
+            }
+
+
             //wysłanie invitation
             MeetingREST meetingREST = new MeetingREST();
             // The status string decides the flow: "OK" and any unknown value close the popup,
