@@ -184,7 +184,12 @@ namespace FentaNia
             }
 
             ConferenceREST ConferenceData = new ConferenceREST();
-            await ConferenceData.ResetPassword(LoginField.Text);
+            // A reset the server did not take is reported, and the reset stays open for another try.
+            if (!await ConferenceData.ResetPassword(LoginField.Text))
+            {
+                await DisplayAlert("", AppLang.BLAD_ZMIANY_HASLA, "OK");
+                return;
+            }
             await DisplayAlert("", AppLang.HASLO_ZRESETOWANE, "OK");
             ForgetPassword.IsChecked = false;
         }
@@ -206,7 +211,14 @@ namespace FentaNia
                 App.CurrentLang = "en";
             }
 
-            await SecureStorage.SetAsync("lang", App.CurrentLang);
+            try
+            {
+                await SecureStorage.SetAsync("lang", App.CurrentLang);
+            }
+            catch (Exception)
+            {
+                // Possible that device doesn't support secure storage on device.
+            }
 
             Application.Current.MainPage = new LoginPage();
         }

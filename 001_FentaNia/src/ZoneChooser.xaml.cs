@@ -22,8 +22,8 @@ namespace FentaNia
             client = new HttpClient();
             client.MaxResponseContentBufferSize = 256000;
 
-            // Not awaited: buttons appear after the constructor returns, and any exception is lost
-            // with the task.
+            // Not awaited: buttons appear after the constructor returns; a failed load is reported
+            // by LoadZonesAsync itself.
             LoadZonesAsync();
         }
 
@@ -31,48 +31,55 @@ namespace FentaNia
         {
             var uri = new Uri(string.Format(App.RestUrlBase + "/Reception/GetZones/" + App.userinfo.ParticipantId.ToString(), string.Empty));
 
-            var response = await client.GetAsync(uri);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                var content = await response.Content.ReadAsStringAsync();
-                zoneList = JsonConvert.DeserializeObject<List<Zone>>(content);
-
-                // Non-success status leaves the list empty with no message shown.
-                if (zoneList.Count > 0)
+                var response = await client.GetAsync(uri);
+                if (response.IsSuccessStatusCode)
                 {
-                    foreach (Zone zone in zoneList)
+                    var content = await response.Content.ReadAsStringAsync();
+                    zoneList = JsonConvert.DeserializeObject<List<Zone>>(content);
+
+                    // Non-success status leaves the list empty with no message shown.
+                    if (zoneList.Count > 0)
                     {
-                        // A "rej_we_wy" zone gets "_entrance" appended so But_Clicked opens entry
-                        // registration; every other zone keeps its raw type as AutomationId.
-                        if (zone.ZoneType == "rej_we_wy")
+                        foreach (Zone zone in zoneList)
                         {
-                            var button = new Button();
+                            // A "rej_we_wy" zone gets "_entrance" appended so But_Clicked opens entry
+                            // registration; every other zone keeps its raw type as AutomationId.
+                            if (zone.ZoneType == "rej_we_wy")
+                            {
+                                var button = new Button();
 
-                            button.Text = zone.Name ?? "";
-                            // Boxed int; But_Clicked unboxes it with a cast to int.
-                            button.CommandParameter = zone.Id;
-                            button.StyleClass = new List<string>();
-                            button.StyleClass.Add("small");
-                            button.AutomationId = zone.ZoneType + "_entrance";
-                            button.Clicked += But_Clicked;
+                                button.Text = zone.Name ?? "";
+                                // Boxed int; But_Clicked unboxes it with a cast to int.
+                                button.CommandParameter = zone.Id;
+                                button.StyleClass = new List<string>();
+                                button.StyleClass.Add("small");
+                                button.AutomationId = zone.ZoneType + "_entrance";
+                                button.Clicked += But_Clicked;
 
-                            ZoneList.Children.Add(button);
-                        }
-                        else
-                        {
-                            var button = new Button();
+                                ZoneList.Children.Add(button);
+                            }
+                            else
+                            {
+                                var button = new Button();
 
-                            button.Text = zone.Name;
-                            button.CommandParameter = zone.Id;
-                            button.StyleClass = new List<string>();
-                            button.StyleClass.Add("small");
-                            button.AutomationId = zone.ZoneType;
-                            button.Clicked += But_Clicked;
+                                button.Text = zone.Name;
+                                button.CommandParameter = zone.Id;
+                                button.StyleClass = new List<string>();
+                                button.StyleClass.Add("small");
+                                button.AutomationId = zone.ZoneType;
+                                button.Clicked += But_Clicked;
 
-                            ZoneList.Children.Add(button);
+                                ZoneList.Children.Add(button);
+                            }
                         }
                     }
                 }
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("", "Błąd połączenia. Spróbuj ponownie.", "OK");
             }
         }
 

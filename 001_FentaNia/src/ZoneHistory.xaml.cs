@@ -34,15 +34,22 @@ namespace FentaNia
 			// placeholders returns the text unchanged.
 			var uri = new Uri(string.Format(App.RestUrl + "GetZoneEntries/" + zoneId.ToString(), string.Empty));
 		
-			var response = await client.GetAsync(uri);
-			if (response.IsSuccessStatusCode)
+			try
 			{
-				var content = await response.Content.ReadAsStringAsync();
-		        // Replaces the empty list from the constructor only on success; otherwise the list
-		        // stays empty.
-		        zoneEntries = JsonConvert.DeserializeObject<List<ZoneEntry>>(content);
+				var response = await client.GetAsync(uri);
+				if (response.IsSuccessStatusCode)
+				{
+					var content = await response.Content.ReadAsStringAsync();
+			        // Replaces the empty list from the constructor only on success; otherwise the list
+			        // stays empty.
+			        zoneEntries = JsonConvert.DeserializeObject<List<ZoneEntry>>(content);
 
-				ZoneHistoryList.ItemsSource = zoneEntries;
+					ZoneHistoryList.ItemsSource = zoneEntries;
+				}
+			}
+			catch (Exception)
+			{
+				await DisplayAlert("", "Błąd połączenia. Spróbuj ponownie.", "OK");
 			}
 		}
 	}

@@ -70,6 +70,9 @@ namespace FentaNia.Tests
             app.Run("click \"Zapomniałem hasła\"");
             Assert.Contains("Proszę podać adres e-mail", app.Run("click \"Resetuj hasło\""));
             app.Run("alert ok");
+            app.Run("type Login nikt@example.com");
+            Assert.Contains("Błąd zmiany hasła", app.Run("click \"Resetuj hasło\""));
+            app.Run("alert ok");
             app.Run("type Login anna.nowak@example.com");
             string screen = app.Run("click \"Resetuj hasło\"");
             Assert.Contains("Hasło zostało zresetowane", screen);

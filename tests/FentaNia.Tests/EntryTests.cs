@@ -104,6 +104,14 @@ namespace FentaNia.Tests
                 Assert.Contains(error, screen);
                 Assert.DoesNotContain("[host] error", screen);
             }
+            Zone("Sala plenarna");
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", app.Run("click \"Historia strefy\""));
+            app.Start();
+            app.Login("recepcja@example.com", "recepcja1");
+            app.Run("menu");
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", app.Run("tap \"Kontrola wejść\""));
         }
 
         [Fact]

@@ -63,6 +63,19 @@ namespace FentaNia.Tests
         }
 
         [Fact]
+        public void AFailedSaveIsReportedAndTheFormStays()
+        {
+            foreach (var (list, form) in new[] { ("Sondy", "Sonda: ocena pierwszego dnia"), ("Ankiety", "Ankieta po konferencji") })
+            {
+                app.Open(list);
+                app.Run($"tap \"{form}\"");
+                app.ServerDown();
+                Assert.Contains("Błąd połączenia", app.Run("click \"tap: Zapisz\""));
+                Assert.Contains(form, app.Run("alert ok"));
+            }
+        }
+
+        [Fact]
         public void InteractionsTabsListQuestionsPollsAndQuestionnaires()
         {
             Assert.Contains("Wykład otwierający", app.Open("Interakcja"));

@@ -81,10 +81,10 @@ namespace FentaNia.Models
         }
 
         /// <summary>
-        /// async void cannot be awaited, so callers get no completion signal and never learn
-        /// whether the save succeeded. Every failure is swallowed.
+        /// Returns false when the request fails or the reply is not a success, so callers learn
+        /// whether the save succeeded.
         /// </summary>
-        public async void SaveQuestionnaireResult(int QuestionnaireId, string answers)
+        public async Task<bool> SaveQuestionnaireResult(int QuestionnaireId, string answers)
         {
             try
             {
@@ -104,9 +104,11 @@ namespace FentaNia.Models
                 var response = await rest.PostAsync(uri, encodedData);
                 if (response.IsSuccessStatusCode)
                     await response.Content.ReadAsStringAsync();
+                return response.IsSuccessStatusCode;
             }
             catch (Exception)
             {
+                return false;
             }
         }
     }

@@ -118,7 +118,7 @@ namespace FentaNia.ViewModels
         /// Builds one string from all answers, e.g. text question 5 with "Hi" and checkbox 7 with
         /// answers 2 and 9 give "5&lt;::&gt;Hi&lt;&amp;&gt;7&lt;::&gt;2&lt;||&gt;9".
         /// </summary>
-        public void SaveQuestionnaire()
+        public async void SaveQuestionnaire()
         {
             List<string> answerList = new List<string>();
             foreach (var item in PollQuestions)
@@ -171,9 +171,13 @@ namespace FentaNia.ViewModels
             string pollResult = String.Join("<&>", answerList);
 
             QuestionnaireREST questionnaireRest = new QuestionnaireREST();
-            // The save call is not awaited, so the confirmation alert appears before the server
-            // has answered and whether or not saving succeeds.
-            questionnaireRest.SaveQuestionnaireResult(QuestionnaireId, pollResult);
+            // The confirmation appears only once the server has taken the answers; on failure the
+            // form stays open with them.
+            if (!await questionnaireRest.SaveQuestionnaireResult(QuestionnaireId, pollResult))
+            {
+                UserDialogs.Instance.Alert(new AlertConfig() { Message = "Błąd połączenia. Spróbuj ponownie." });
+                return;
+            }
 
             AlertConfig alertConfig = new AlertConfig();
             alertConfig.Message = AppLang.SONDA_ZAPISANA;

@@ -95,7 +95,7 @@ namespace FentaNia.ViewModels
             UserDialogs.Instance.Confirm(confirmConfig);
         }
 
-        public void SaveQuestionnaire()
+        public async void SaveQuestionnaire()
         {
             List<string> answersList = new List<string>();
 
@@ -149,7 +149,12 @@ namespace FentaNia.ViewModels
             string answers1 = string.Join("<&>", answersList);
 
             QuestionnaireREST questionnaireRest = new QuestionnaireREST();
-            questionnaireRest.SaveQuestionnaireResult(this.QuestionnaireId, answers1);
+            // On failure the form stays open with the answers.
+            if (!await questionnaireRest.SaveQuestionnaireResult(this.QuestionnaireId, answers1))
+            {
+                UserDialogs.Instance.Alert(new AlertConfig() { Message = "Błąd połączenia. Spróbuj ponownie." });
+                return;
+            }
 
             AlertConfig alertConfig = new AlertConfig();
             alertConfig.Message = Resx.AppLang.WYNIKI_ZAPISANE;

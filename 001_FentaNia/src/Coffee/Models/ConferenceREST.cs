@@ -82,7 +82,10 @@ namespace Coffee.Models
         }
 
 
-        public async Task ResetPassword(string email)
+        /// <summary>
+        /// Returns false when the request fails or the reply is not a success.
+        /// </summary>
+        public async Task<bool> ResetPassword(string email)
         {
 
             try
@@ -107,10 +110,12 @@ namespace Coffee.Models
                 if (response.IsSuccessStatusCode)
                 {
                 }
+                return response.IsSuccessStatusCode;
             }
 
             catch (Exception ex)
             {
+                return false;
             }
         }
     }
