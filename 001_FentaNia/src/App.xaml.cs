@@ -119,6 +119,9 @@ namespace FentaNia
                 }
             } catch (Exception e)
             {
+                // Without a main page the app cannot run; the start-up error is passed on, so the
+                // platform reports it.
+                throw;
             }
         }
 
@@ -197,8 +200,10 @@ namespace FentaNia
                 MainPage = new NoInternetConnection();
             } else if (networkAccess == NetworkAccess.Internet)
             {
-                if (CurrentPage!= null) { 
-                    MainPage = new LoginPage();
+                // A signed-in user gets the menu back on the page they were on, as at start-up.
+                if (userinfo != null && CurrentPage!= null) { 
+                    string typeName = CurrentPage.GetType().ToString();
+                    MainPage = new MainMenu(typeName.Substring(typeName.IndexOf('.') + 1));
                 } else
                 {
                     MainPage = new LoginPage();

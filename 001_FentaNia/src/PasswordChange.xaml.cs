@@ -60,9 +60,11 @@ namespace FentaNia
                     Application.Current.MainPage = new LoginPage();
 
                 }
+                else
+                    await DisplayAlert(Resx.AppLang.BLAD_ZMIANY_HASLA, "", "OK");
 
             }
-            catch (Exception) { }
+            catch (Exception) { await DisplayAlert(Resx.AppLang.BLAD_ZMIANY_HASLA, "Błąd połączenia. Spróbuj ponownie.", "OK"); }
 
         }
     }

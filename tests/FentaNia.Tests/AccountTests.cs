@@ -91,6 +91,11 @@ namespace FentaNia.Tests
             Jan();
             Assert.Contains("(NoInternetConnection)", app.Run("offline"));
             Assert.Contains("(LoginPage)", app.Run("online"));
+            Jan();
+            app.Run("menu");
+            app.Run("tap Agenda");
+            app.Run("offline");
+            Assert.Contains("(Agenda)", app.Run("online"));
         }
 
         [Fact]

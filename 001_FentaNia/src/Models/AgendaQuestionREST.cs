@@ -75,10 +75,10 @@ namespace FentaNia.Models
         }
 
         /// <summary>
-        /// Upvotes by question Id for the current participant, posted as a form. Every error is
-        /// swallowed, the same as SaveNewQuestion.
+        /// Upvotes by question Id for the current participant, posted as a form. Returns false on
+        /// a failed request or reply, the same as SaveNewQuestion.
         /// </summary>
-        public async Task PopulateQuestion(int AgendaItemId, AgendaQuestion question)
+        public async Task<bool> PopulateQuestion(int AgendaItemId, AgendaQuestion question)
         {
 
             try
@@ -103,9 +103,11 @@ namespace FentaNia.Models
                 {
                     var content = await response.Content.ReadAsStringAsync();
                 }
+                return response.IsSuccessStatusCode;
             }
             catch (Exception)
             {
+                return false;
             }
         }
     }

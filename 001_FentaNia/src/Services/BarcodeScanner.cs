@@ -33,9 +33,9 @@ namespace FentaNia.Services
 
         static void Driver_OnBarcodeScann(object sender, BarcodeEventArgs e)
         {
-            // Copies nothing: with no subscribers the scan is dropped.
-            if (OnBarcodeScann != null)
-                OnBarcodeScann(sender, e);
+            // The handlers are read once, so a subscriber leaving meanwhile cannot make the call
+            // fail; with no subscribers the scan is dropped.
+            OnBarcodeScann?.Invoke(sender, e);
         }
 
         public static void Start()

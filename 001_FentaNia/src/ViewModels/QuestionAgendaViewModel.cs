@@ -244,8 +244,13 @@ namespace FentaNia.ViewModels
                         {
                             AgendaQuestionREST agendaQuestionRest = new AgendaQuestionREST();
                             // The reload runs after the populate call returns, so the list shows
-                            // the updated state.
-                            await agendaQuestionRest.PopulateQuestion(AgentaItemId, questionToPopulate);
+                            // the updated state; a vote that was not recorded is reported.
+                            if (!await agendaQuestionRest.PopulateQuestion(AgentaItemId, questionToPopulate))
+                            {
+                                AlertConfig alertConfig = new AlertConfig();
+                                alertConfig.Message = "Błąd połączenia. Spróbuj ponownie.";
+                                UserDialogs.Instance.Alert(alertConfig);
+                            }
 
                             LoadAgendaQuestionList(AgentaItemId);
                         }
