@@ -46,6 +46,12 @@ namespace FentaNia.Tests
             Assert.Equal(0, (int)Last("chatInvitations")["Status"]);
 
             Assert.Matches(@"-- Aktywne czaty --\n.*Lukas Weber.*\n.*Anna Nowak", OpenAs(Jan, "tajne123", "Networking"));
+            app.Run("tab Wyszukaj");
+            app.Run("tap \"Emma Clarke\"");
+            app.Run("type 1 Dzień dobry");
+            app.ServerDown();
+            Assert.Contains("Błąd połączenia", app.Run("click Wyślij zaproszenie"));
+            Assert.Contains("editor \"Type message\": Dzień dobry", app.Run("alert ok"));
         }
 
         [Fact]

@@ -138,9 +138,10 @@ namespace FentaNia.Models
 
         /// <summary>
         /// The sender is always the current participant, while ParticipantId is the invitee; the
-        /// message is posted form-encoded as given.
+        /// message is posted form-encoded as given. Returns false when the request fails or the
+        /// reply is not a success.
         /// </summary>
-        public async Task SendInvitation(int ParticipantId, string message)
+        public async Task<bool> SendInvitation(int ParticipantId, string message)
         {
             try
             {
@@ -163,8 +164,9 @@ namespace FentaNia.Models
                 {
                     string contentResponse = await response.Content.ReadAsStringAsync();
                 }
+                return response.IsSuccessStatusCode;
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { return false; }
         }
 
 

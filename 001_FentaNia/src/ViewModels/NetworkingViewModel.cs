@@ -75,7 +75,12 @@ namespace FentaNia.ViewModels
 
         private async void SendInvitation(string message)
         {
-            await new ChatInvitationREST().SendInvitation(inviteParticipant.ParticipantId, message);
+            // An invitation that was not sent keeps the popup open with its message.
+            if (!await new ChatInvitationREST().SendInvitation(inviteParticipant.ParticipantId, message))
+            {
+                UserDialogs.Instance.Alert(new AlertConfig { Message = "Błąd połączenia. Spróbuj ponownie." });
+                return;
+            }
             await PopupNavigation.Instance.PopAsync(true);
             LoadLists();
         }
