@@ -35,8 +35,9 @@ namespace FentaNia
                 // first reader.
                 var picture = new System.IO.MemoryStream();
                 await imgStream.CopyToAsync(picture);
-                obraz.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(picture.ToArray()));
-                obrazSquare.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(picture.ToArray()));
+                var bytes = picture.ToArray();
+                obraz.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(bytes));
+                obrazSquare.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(bytes));
             }
             (sender as Button).IsEnabled = true;
 
