@@ -30,7 +30,7 @@ namespace FentaNia.ViewModels
         {
             // Loading starts before the command is assigned, but it is asynchronous, so the
             // command is already set before any result arrives.
-            LoadOrganizersList();
+            LoadExhibitorList();
 
             AddToFavoriteCommand = new Xamarin.Forms.Command<Models.Company>(exhibitor =>
             {
@@ -48,15 +48,15 @@ namespace FentaNia.ViewModels
             });
         }
 
-        private async void LoadOrganizersList()
+        private async void LoadExhibitorList()
         {
             try
             {
-                Models.CompanyREST coffeeRest = new Models.CompanyREST();
+                Models.CompanyREST companyRest = new Models.CompanyREST();
 
                 // The list comes from CompanyREST, while a single exhibitor comes from
                 // ExhibitorREST below.
-                ExhibitorList = await coffeeRest.LoadExhibitorListAsync();
+                ExhibitorList = await companyRest.LoadExhibitorListAsync();
             }
             catch(Exception ex)
             {
@@ -136,11 +136,11 @@ namespace FentaNia.ViewModels
 
                         // Only ExhibitorList is updated. In the single-exhibitor view this list is
                         // empty, so the loop changes nothing there.
-                        foreach (Models.Company ex in ExhibitorList)
+                        foreach (Models.Company exhibitorItem in ExhibitorList)
                         {
-                            if (ex.Id == exhibitor.Id)
+                            if (exhibitorItem.Id == exhibitor.Id)
                             {
-                                ex.Favorite = true;
+                                exhibitorItem.Favorite = true;
                                 break;
                             }
                         }
@@ -152,11 +152,11 @@ namespace FentaNia.ViewModels
                         // escapes the async callback.
                         await favRest.RemoveExhibitorFromFavorite(exhibitor);
 
-                        foreach (Models.Company ex in ExhibitorList)
+                        foreach (Models.Company exhibitorItem in ExhibitorList)
                         {
-                            if (ex.Id == exhibitor.Id)
+                            if (exhibitorItem.Id == exhibitor.Id)
                             {
-                                ex.Favorite = false;
+                                exhibitorItem.Favorite = false;
                                 break;
                             }
                         }
