@@ -153,10 +153,10 @@ namespace FentaNia.ViewModels
         {
             if (SelectedHour == null)
             {
-                AlertConfig common = new AlertConfig() {
+                AlertConfig alert = new AlertConfig() {
                     Message = "Proszę wybrać godzinę spotkania"
                 };
-                UserDialogs.Instance.Alert(common);
+                UserDialogs.Instance.Alert(alert);
             }
             else
             {
