@@ -40,9 +40,9 @@ namespace FentaNia.ViewModels
         /// </summary>
         void EditProfileView()
         {
-            var pw = new EditProfile();
-            pw.BindingContext = new EditProfileViewModel(Navigation);
-            Navigation.PushAsync(pw);
+            var view = new EditProfile();
+            view.BindingContext = new EditProfileViewModel(Navigation);
+            Navigation.PushAsync(view);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace FentaNia.ViewModels
         {
             // viewName is either a page class name or "Page_params"; the part after the first
             // underscore is passed to the target page through App.CurrentMenuItem.Parameters.
-            string Pars = string.Empty;
+            string parameters = string.Empty;
 
             if(viewName.Contains("_"))                // ExhibitionMap_{'HallIndex':0} - page_page's param
             {
@@ -71,10 +71,10 @@ namespace FentaNia.ViewModels
                 string[] names = viewName.Split('_');
 
                 viewName = names[0];
-                Pars = names[1];
+                parameters = names[1];
 
                 App.CurrentMenuItem = new Coffee.Models.MenuItem();
-                App.CurrentMenuItem.Parameters = Pars;
+                App.CurrentMenuItem.Parameters = parameters;
             }
 
              // The page type is resolved by name in the FentaNia namespace and must have a
@@ -98,10 +98,10 @@ namespace FentaNia.ViewModels
             {
                 if (result == true)
                 {
-                    var configAlert2 = new Acr.UserDialogs.AlertConfig();
-                    configAlert2.Message = "Twoja prośba anulacji rejestracji została przesłana do Organizatora";
-                    configAlert2.OkText = "OK";
-                    Acr.UserDialogs.UserDialogs.Instance.Alert(configAlert2);
+                    var sentAlert = new Acr.UserDialogs.AlertConfig();
+                    sentAlert.Message = "Twoja prośba anulacji rejestracji została przesłana do Organizatora";
+                    sentAlert.OkText = "OK";
+                    Acr.UserDialogs.UserDialogs.Instance.Alert(sentAlert);
                 }
             };
             Acr.UserDialogs.UserDialogs.Instance.Confirm(configAlert);
