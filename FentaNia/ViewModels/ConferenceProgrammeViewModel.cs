@@ -59,7 +59,7 @@ namespace FentaNia.ViewModels
             }
             else                                         // CONFERENCE CALENDAR
             {
-                LoadInformationList();
+                LoadProgrammeList();
             }
 
         }
@@ -73,7 +73,7 @@ namespace FentaNia.ViewModels
         /// <summary>
         /// load Program list - conference
         /// </summary>
-        private async void LoadInformationList()
+        private async void LoadProgrammeList()
         {
             try
             {
@@ -122,7 +122,7 @@ namespace FentaNia.ViewModels
         {
             try
             {
-                // Same flow as LoadInformationList, but it loads only the calendar of the current
+                // Same flow as LoadProgrammeList, but it loads only the calendar of the current
                 // user.
                 Models.ConferenceProgrammeREST programmeRest = new Models.ConferenceProgrammeREST();
 
@@ -174,12 +174,12 @@ namespace FentaNia.ViewModels
 
                 // The detail page binds to this same view model, so it reads SelectedEvent,
                 // SelectedEventChairs and the commands from here.
-                var pw = new EventPointView();
-                pw.BindingContext = this;
+                var view = new EventPointView();
+                view.BindingContext = this;
 
                 // The push is not awaited. If Navigation was never set, the error is swallowed by
                 // the catch and no page opens.
-                Navigation.PushAsync(pw);
+                Navigation.PushAsync(view);
             }
             catch (Exception ex)
             {
@@ -199,11 +199,11 @@ namespace FentaNia.ViewModels
                 // second load, is not triggered.
                 selectedAbstract = await abstractRest.LoadOneAbstractAsync(AbstractId);
 
-                var pw = new AbstractView();
-                pw.BindingContext = this;
+                var view = new AbstractView();
+                view.BindingContext = this;
 
                 // Navigation must be set by whoever creates this view model, or no page opens.
-                Navigation.PushAsync(pw);
+                Navigation.PushAsync(view);
             }
             catch (Exception ex)
             {
