@@ -206,11 +206,11 @@ namespace FentaNia.ViewModels
                 SetProperty(ref selectedAgendaItem, value);
                 if (selectedAgendaItem != null)
                 {
-                    AgendaItemView ava = new AgendaItemView();
-                    ava.BindingContext = this;
+                    AgendaItemView agendaItemView = new AgendaItemView();
+                    agendaItemView.BindingContext = this;
                     // Navigation must be set before a session is picked, or the push below fails.
                     LoadAgendaLinks(selectedAgendaItem.Id);
-                    Navigation.PushAsync(ava);
+                    Navigation.PushAsync(agendaItemView);
                 }
             }
             get
@@ -356,12 +356,12 @@ namespace FentaNia.ViewModels
                         // every day is scanned and each copy is updated by Id.
                         foreach (AgendaDay day in AgendaList)
                         {
-                            foreach (AgendaItem i in day.AgendaItems)
+                            foreach (AgendaItem agendaItem in day.AgendaItems)
                             {
-                                if (i.Id == item.Id)
+                                if (agendaItem.Id == item.Id)
                                 {
-                                    i.IsFavourite = true;
-                                    i.IsNotFavourite = false;
+                                    agendaItem.IsFavourite = true;
+                                    agendaItem.IsNotFavourite = false;
                                     // This break leaves only the inner loop, so the scan still
                                     // goes on through the remaining days.
                                     break;
@@ -374,12 +374,12 @@ namespace FentaNia.ViewModels
                         await favRest.RemoveAgendaFromFavorite(item);
                         foreach (AgendaDay day in AgendaList)
                         {
-                            foreach (AgendaItem i in day.AgendaItems)
+                            foreach (AgendaItem agendaItem in day.AgendaItems)
                             {
-                                if (i.Id == item.Id)
+                                if (agendaItem.Id == item.Id)
                                 {
-                                    i.IsFavourite = false;
-                                    i.IsNotFavourite = true;
+                                    agendaItem.IsFavourite = false;
+                                    agendaItem.IsNotFavourite = true;
                                     break;
                                 }
                             }

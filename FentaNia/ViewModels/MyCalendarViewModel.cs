@@ -466,14 +466,14 @@ namespace FentaNia.ViewModels
                         // The same session can be a separate object in the list, so the flag is
                         // updated on each match by Id; the inner break stops at the first match
                         // within each day only.
-                        foreach (AgendaDay agenda in AgendaList)
+                        foreach (AgendaDay day in AgendaList)
                         {
-                            foreach (AgendaItem agenda1 in agenda.AgendaItems)
+                            foreach (AgendaItem agendaItem in day.AgendaItems)
                             {
-                                if (agenda1.Id == item.Id)
+                                if (agendaItem.Id == item.Id)
                                 {
-                                    agenda1.IsFavourite = true;
-                                    agenda1.IsNotFavourite = false;
+                                    agendaItem.IsFavourite = true;
+                                    agendaItem.IsNotFavourite = false;
                                     break;
                                 }
                             }
@@ -484,14 +484,14 @@ namespace FentaNia.ViewModels
                     {
                         await favoriteREST.RemoveAgendaFromFavorite(item);
 
-                        foreach (AgendaDay agenda in AgendaList)
+                        foreach (AgendaDay day in AgendaList)
                         {
-                            foreach (AgendaItem agenda1 in agenda.AgendaItems)
+                            foreach (AgendaItem agendaItem in day.AgendaItems)
                             {
-                                if (agenda1.Id == item.Id)
+                                if (agendaItem.Id == item.Id)
                                 {
-                                    agenda1.IsFavourite = false;
-                                    agenda1.IsNotFavourite = true;
+                                    agendaItem.IsFavourite = false;
+                                    agendaItem.IsNotFavourite = true;
                                     break;
                                 }
                             }
