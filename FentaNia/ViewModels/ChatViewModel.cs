@@ -131,9 +131,9 @@ namespace FentaNia.ViewModels
             try
             {
                 ChatREST chatRest = new ChatREST();
-                ObservableCollection<ChatDateGroup> ChatCollection;
-                ChatCollection = await chatRest.LoadLastChatMessagesAsync(invitation.Id, lastMessageId);
-                foreach (ChatDateGroup dateGroup in ChatCollection)
+                ObservableCollection<ChatDateGroup> newDateGroups;
+                newDateGroups = await chatRest.LoadLastChatMessagesAsync(invitation.Id, lastMessageId);
+                foreach (ChatDateGroup dateGroup in newDateGroups)
                 {
                     foreach(ChatDateGroup oldChat in chatList)
                     {
