@@ -96,7 +96,7 @@ namespace FentaNia.ViewModels
                 // A null filter is sent as 0 for tag and category and "" for country; because each
                 // call replaces ParticipantList when it completes, a slower earlier request can
                 // overwrite the result of a later one.
-                ParticipantList = await participantRest.LoadParticipantListAsync((int?)(SelectedCategory != null ? SelectedCategory.Id : 0), (int?)(SelectedTag != null ? SelectedTag.Id : 0), SelectedCountry != null ? SelectedCountry.Name : "", searchName);
+                ParticipantList = await participantRest.LoadParticipantListAsync(SelectedCategory != null ? SelectedCategory.Id : 0, SelectedTag != null ? SelectedTag.Id : 0, SelectedCountry != null ? SelectedCountry.Name : "", searchName);
             }
             catch (Exception) { }
         }
@@ -114,13 +114,13 @@ namespace FentaNia.ViewModels
                 {
                     // The detail page shares this view model as its binding context, so it shows
                     // SelectedParticipant and reuses the link commands below.
-                    ParticipantView partner = new ParticipantView();
+                    ParticipantView participantView = new ParticipantView();
 
-                    partner.BindingContext = this;
+                    participantView.BindingContext = this;
 
                     // Navigation must be assigned before the first selection, or this throws; the
                     // push is not awaited.
-                    Navigation.PushAsync(partner);
+                    Navigation.PushAsync(participantView);
                 }
             }
         }
