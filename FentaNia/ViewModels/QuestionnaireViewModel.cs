@@ -146,11 +146,11 @@ namespace FentaNia.ViewModels
                 answersList.Add(answer);
             }
 
-            string answers1 = string.Join("<&>", answersList);
+            string questionnaireResult = string.Join("<&>", answersList);
 
             QuestionnaireREST questionnaireRest = new QuestionnaireREST();
             // On failure the form stays open with the answers.
-            if (!await questionnaireRest.SaveQuestionnaireResult(this.QuestionnaireId, answers1))
+            if (!await questionnaireRest.SaveQuestionnaireResult(this.QuestionnaireId, questionnaireResult))
             {
                 UserDialogs.Instance.Alert(new AlertConfig() { Message = "Błąd połączenia. Spróbuj ponownie." });
                 return;

@@ -172,11 +172,11 @@ namespace FentaNia.ViewModels
             }
 
 
-            string answers1 = string.Join("<&>", formAnswersList);
-            string answers2 = string.Join("<&>", termAnswersList);
+            string formAnswers = string.Join("<&>", formAnswersList);
+            string termAnswers = string.Join("<&>", termAnswersList);
 
             FormREST formRest = new FormREST();
-            result = await formRest.SaveFormResult(form.Id, answers1, answers2);
+            result = await formRest.SaveFormResult(form.Id, formAnswers, termAnswers);
             if(result == "OK")
             { 
                 AlertConfig alertConfig = new AlertConfig();
