@@ -22,7 +22,7 @@ namespace FentaNia.ViewModels
         public ObservableCollection<SpeakerGroup> speakerList = new ObservableCollection<SpeakerGroup>();
         public Speaker selectedSpeaker;
         public ICommand addToFavoriteCommand;
-        private readonly SpeakerViewModel rating = new SpeakerViewModel(false);
+        private readonly SpeakerViewModel speakerRating = new SpeakerViewModel(false);
 
         public ICommand SearchByName;
         public ICommand CancelSearchByName;
@@ -57,7 +57,7 @@ namespace FentaNia.ViewModels
             set
             {
                 SetProperty(ref selectedSpeaker, value);
-                rating.selectedSpeaker = selectedSpeaker;
+                speakerRating.selectedSpeaker = selectedSpeaker;
                 if (selectedSpeaker != null)
                     Navigation.PushAsync(new SpeakerView { BindingContext = this });
             }
@@ -69,7 +69,7 @@ namespace FentaNia.ViewModels
             set => SetProperty(ref addToFavoriteCommand, value);
         }
 
-        public ICommand AddRatingCommand => rating.AddRatingCommand;
+        public ICommand AddRatingCommand => speakerRating.AddRatingCommand;
 
         public void AddToFavorite(Speaker speaker)
         {
