@@ -53,12 +53,10 @@ namespace FentaNia.Utils
             entry.SetBinding(Entry.TextProperty, "Answer");
             stack.Children.Add(entry);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetTextPassword(FormQuestion question)
@@ -79,12 +77,10 @@ namespace FentaNia.Utils
             entry.SetBinding(Entry.TextProperty, "Answer");
             stack.Children.Add(entry);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetTextEditor(FormQuestion question)
@@ -100,12 +96,10 @@ namespace FentaNia.Utils
             editor.SetBinding(Editor.TextProperty, "Answer");
             stack.Children.Add(editor);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetCheckboxGroup(FormQuestion question)
@@ -139,12 +133,10 @@ namespace FentaNia.Utils
 
             stack.Children.Add(typeStack);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetRadioButtonGroup(FormQuestion question)
@@ -179,12 +171,10 @@ namespace FentaNia.Utils
 
             stack.Children.Add(typeStack);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetPickerGroup(FormQuestion question)
@@ -212,12 +202,10 @@ namespace FentaNia.Utils
             typeStack.Children.Add(typePicker);
             stack.Children.Add(typeStack);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
     }
 }

@@ -51,12 +51,10 @@ namespace FentaNia.Utils
             entry.SetBinding(Entry.TextProperty, "Answer");
             stack.Children.Add(entry);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetTextEditor(QuestionnaireQuestion question)
@@ -70,12 +68,10 @@ namespace FentaNia.Utils
             editor.SetBinding(Editor.TextProperty, "Answer");
             stack.Children.Add(editor);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetCheckboxGroup(QuestionnaireQuestion question)
@@ -100,12 +96,10 @@ namespace FentaNia.Utils
                 stack.Children.Add(typeCheckbox);
             }
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = stack
             };
-
-            return cell;
         }
 
         public static ViewCell GetRadioButtonGroup(QuestionnaireQuestion question)
@@ -131,12 +125,10 @@ namespace FentaNia.Utils
                 typeStack.Children.Add(typeRadio);
             }
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = typeStack
             };
-
-            return cell;
         }
 
         public static ViewCell GetPickerGroup(QuestionnaireQuestion question)
@@ -156,12 +148,10 @@ namespace FentaNia.Utils
 
             typeStack.Children.Add(typePicker);
 
-            ViewCell cell = new ViewCell()
+            return new ViewCell()
             {
                 View = typeStack
             };
-
-            return cell;
         }
     }
 }
