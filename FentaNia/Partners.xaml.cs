@@ -18,8 +18,8 @@ namespace FentaNia
             if (e.SelectedItem == null)
                 return;
 
-            var selectedTransaction = (Company)e.SelectedItem;
-            int selectedPartnerId = selectedTransaction.Id;
+            var selectedPartner = (Company)e.SelectedItem;
+            int selectedPartnerId = selectedPartner.Id;
 
             Navigation.PushAsync(new PartnerView(selectedPartnerId));
         }

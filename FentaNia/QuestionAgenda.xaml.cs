@@ -17,9 +17,9 @@ namespace FentaNia
 			if (e.SelectedItem != null)
 			{
 
-				int _itemId = ((AgendaItem)e.SelectedItem).Id;
+				int agendaItemId = ((AgendaItem)e.SelectedItem).Id;
 
-				Navigation.PushAsync(new QuestionList(_itemId));
+				Navigation.PushAsync(new QuestionList(agendaItemId));
 
 			};
 

@@ -19,9 +19,9 @@ namespace FentaNia
             if (e.SelectedItem != null)
             {
 
-                var selectedSponsor = ((Company)e.SelectedItem).Id;
+                var selectedSponsorId = ((Company)e.SelectedItem).Id;
 
-                Navigation.PushAsync(new SponsorView(selectedSponsor));
+                Navigation.PushAsync(new SponsorView(selectedSponsorId));
             }
         }
         protected override void OnAppearing()
