@@ -11,12 +11,12 @@ namespace FentaNia
         {
             InitializeComponent();
 
-            var speakerModelList = new ViewModels.SpeakerViewModel(true);
+            var viewModel = new ViewModels.SpeakerViewModel(true);
             // The XAML star binds through SpeakersListView's BindingContext to reach
             // AddToFavoriteCommand, so this view model must stay the page's context.
-            speakerModelList.Navigation = this.Navigation;
+            viewModel.Navigation = this.Navigation;
 
-            this.BindingContext = speakerModelList;
+            this.BindingContext = viewModel;
 
             // Overrides the XAML default title; falls back to the resource title when no menu item
             // is chosen.

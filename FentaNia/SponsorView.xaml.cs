@@ -11,10 +11,10 @@ namespace FentaNia
     {
         public SponsorView(int CompanyId)
         {
-			CompanyViewModel Companies = new CompanyViewModel(CompanyId);
+			CompanyViewModel viewModel = new CompanyViewModel(CompanyId);
 			// The view model is bound before InitializeComponent, so XAML bindings resolve against
 			// it when built.
-			BindingContext = Companies;
+			BindingContext = viewModel;
 			InitializeComponent();
 		}
     }
