@@ -44,19 +44,19 @@ namespace FentaNia
                     {
                         foreach (Zone zone in zoneList)
                         {
-                            // A "rej_we_wy" zone gets "_entrance" appended so But_Clicked opens entry
+                            // A "rej_we_wy" zone gets "_entrance" appended so ZoneButton_Clicked opens entry
                             // registration; every other zone keeps its raw type as AutomationId.
                             if (zone.ZoneType == "rej_we_wy")
                             {
                                 var button = new Button();
 
                                 button.Text = zone.Name ?? "";
-                                // Boxed int; But_Clicked unboxes it with a cast to int.
+                                // Boxed int; ZoneButton_Clicked unboxes it with a cast to int.
                                 button.CommandParameter = zone.Id;
                                 button.StyleClass = new List<string>();
                                 button.StyleClass.Add("small");
                                 button.AutomationId = zone.ZoneType + "_entrance";
-                                button.Clicked += But_Clicked;
+                                button.Clicked += ZoneButton_Clicked;
 
                                 ZoneList.Children.Add(button);
                             }
@@ -69,7 +69,7 @@ namespace FentaNia
                                 button.StyleClass = new List<string>();
                                 button.StyleClass.Add("small");
                                 button.AutomationId = zone.ZoneType;
-                                button.Clicked += But_Clicked;
+                                button.Clicked += ZoneButton_Clicked;
 
                                 ZoneList.Children.Add(button);
                             }
@@ -87,7 +87,7 @@ namespace FentaNia
         /// Dispatches on AutomationId set in LoadZonesAsync. A zone type not named below gives a
         /// button that does nothing.
         /// </summary>
-        private void But_Clicked(object sender, EventArgs e)
+        private void ZoneButton_Clicked(object sender, EventArgs e)
         {
             Button button = (Button)sender;
             if (button.AutomationId == "kontrola_dostepu")
