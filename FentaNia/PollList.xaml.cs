@@ -25,7 +25,7 @@ namespace FentaNia
             if (e.SelectedItem != null)
             {
                 var selectedQuestionnaire = (Questionnaire)e.SelectedItem;
-                var questionnaireId = ((Questionnaire)e.SelectedItem).QuestionnaireId;
+                var questionnaireId = selectedQuestionnaire.QuestionnaireId;
 
                 if (selectedQuestionnaire.IsCompleted || selectedQuestionnaire.IsBlockedVisible)
                 {
@@ -48,7 +48,7 @@ namespace FentaNia
                 else
                 {
                     // Only polls that are neither completed nor blocked reach the form.
-                    Navigation.PushAsync(new PollForm(questionnaireId, ((Questionnaire)e.SelectedItem).Name));
+                    Navigation.PushAsync(new PollForm(questionnaireId, selectedQuestionnaire.Name));
                 }
             }
         }

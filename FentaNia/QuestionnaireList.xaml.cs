@@ -23,8 +23,8 @@ namespace FentaNia
             if (e.SelectedItem != null)
             {
                 Questionnaire item = (Questionnaire)e.SelectedItem;
-                int questionnaireID = ((Questionnaire)e.SelectedItem).QuestionnaireId;
-                string questionnaireName = ((Questionnaire)e.SelectedItem).Name;
+                int questionnaireID = item.QuestionnaireId;
+                string questionnaireName = item.Name;
 
                 // Completed takes precedence over blocked: a survey with both flags shows only the
                 // completed notice.
