@@ -4,8 +4,8 @@ namespace FentaNia {
     using Xamarin.Forms.Xaml;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class PartnerView : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PartnerView : ContentPage {
         
         public PartnerView(int CompanyId) {
             PartnerViewModel viewModel = new PartnerViewModel(CompanyId);
