@@ -128,10 +128,10 @@ namespace FentaNia
 
                 // The buttons sit in the last cell of the same section, so they appear below the
                 // last question.
-                ViewCell CellLay = new ViewCell();
-                CellLay.View = DialogButtonStackLayout;
+                ViewCell buttonsViewCell = new ViewCell();
+                buttonsViewCell.View = DialogButtonStackLayout;
 
-                QuestionairSection.Add(CellLay);
+                QuestionairSection.Add(buttonsViewCell);
                 
                 root.Add(QuestionairSection);
 
