@@ -73,8 +73,7 @@ namespace FentaNia.Models
             get {
                 string[] strDate = Date.Split('-');
                 string[] strTime = StartHour.Split(':');
-                DateTime result = new DateTime(int.Parse(strDate[0]), int.Parse(strDate[1]), int.Parse(strDate[2]), int.Parse(strTime[0]), int.Parse(strTime[1]), 0);
-                return result;
+                return new DateTime(int.Parse(strDate[0]), int.Parse(strDate[1]), int.Parse(strDate[2]), int.Parse(strTime[0]), int.Parse(strTime[1]), 0);
             }
         }
 
@@ -87,8 +86,7 @@ namespace FentaNia.Models
             get {
                 string[] strDate = Date.Split('-');
                 string[] strTime = EndHour.Split(':');
-                DateTime result = new DateTime(int.Parse(strDate[0]), int.Parse(strDate[1]), int.Parse(strDate[2]), int.Parse(strTime[0]), int.Parse(strTime[1]), 0);
-                return result;
+                return new DateTime(int.Parse(strDate[0]), int.Parse(strDate[1]), int.Parse(strDate[2]), int.Parse(strTime[0]), int.Parse(strTime[1]), 0);
             }
         }
 

@@ -183,9 +183,7 @@ namespace FentaNia.Models
                 if (response.IsSuccessStatusCode)
                 {
                     string content = await response.Content.ReadAsStringAsync();
-                    Company company = JsonConvert.DeserializeObject<Company>(content);
-
-                    return company;
+                    return JsonConvert.DeserializeObject<Company>(content);
                 }
 
                 return null;
@@ -213,9 +211,7 @@ namespace FentaNia.Models
                 if (response.IsSuccessStatusCode)
                 {
                     string content = await response.Content.ReadAsStringAsync();
-                    Company company = JsonConvert.DeserializeObject<Company>(content);
-
-                    return company;
+                    return JsonConvert.DeserializeObject<Company>(content);
                 }
 
                 return null;

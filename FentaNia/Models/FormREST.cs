@@ -23,8 +23,7 @@ namespace FentaNia.Models
                 // turns that into null.
                 client.MaxResponseContentBufferSize = 256000;
 
-                Uri uri = null;
-                uri = new Uri(string.Format(App.RestUrlBase + $"/Form/GetRegistrationForm", string.Empty));
+                Uri uri = new Uri(string.Format(App.RestUrlBase + $"/Form/GetRegistrationForm", string.Empty));
 
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
@@ -69,7 +68,7 @@ namespace FentaNia.Models
 
                     // The body is read as a JSON string literal, so a bare unquoted reply fails to
                     // parse and ends up as an empty string.
-                    return JsonConvert.DeserializeObject<string>(content); ;
+                    return JsonConvert.DeserializeObject<string>(content);
                 }
 
                 // An empty string stands for failure here, on both a bad status and an exception.

@@ -46,8 +46,7 @@ namespace FentaNia.Models
             {
                 // A name that is not a FontAwesomeIcons field makes GetField return null, and this
                 // line then throws.
-                var icon = typeof(FontAwesomeIcons).GetField(this.icon).GetRawConstantValue().ToString();
-                return icon;
+                return typeof(FontAwesomeIcons).GetField(icon).GetRawConstantValue().ToString();
             }
             set => SetProperty(ref icon, value);
         }

@@ -22,11 +22,10 @@ namespace FentaNia.Models
             {
                 HttpClient rest = new HttpClient();
                 rest.MaxResponseContentBufferSize = 256000;
-                Uri uri = null;       
 
                 // string.Format with string.Empty has no placeholders to fill here, so the URL is
                 // the plain concatenation.
-                uri = new Uri(string.Format(App.RestUrlBase + "/Form/GetRegistrationTerms", string.Empty));
+                Uri uri = new Uri(string.Format(App.RestUrlBase + "/Form/GetRegistrationTerms", string.Empty));
 
                 var response = await rest.GetAsync(uri);
                 if (response.IsSuccessStatusCode)

@@ -57,7 +57,6 @@ namespace Coffee.Models
                 httpClient.MaxResponseContentBufferSize = 256000;
 
                 var jsonData = JsonConvert.SerializeObject(userinfo);
-                var content1 = new StringContent(jsonData, Encoding.UTF8, "application/json");
 
                 var postData = new FormUrlEncodedContent(new[]{
                     new KeyValuePair<string, string>("data", jsonData), });

@@ -27,8 +27,7 @@ namespace Coffee.Models
         {
             get
             {
-                var str = typeof(FontAwesomeIcons).GetField(icon).GetRawConstantValue();
-                return str.ToString();
+                return typeof(FontAwesomeIcons).GetField(icon).GetRawConstantValue().ToString();
             }
             set => SetProperty(ref icon, value);
         }
