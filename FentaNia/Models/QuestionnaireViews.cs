@@ -107,23 +107,23 @@ namespace FentaNia.Models
             get 
             {
                 // A missing or empty start date counts as already started.
-                var dateStartVisible = false;
+                var started = false;
                 if (dateStart != null && dateStart != string.Empty)
                 {
-                    DateTime countdown = DateTime.Parse(dateStart);
+                    DateTime startDate = DateTime.Parse(dateStart);
                     // Compared with local time, so the result changes as time passes without a
                     // property-changed notification.
-                    if (countdown <= DateTime.Now)
-                        dateStartVisible = true;
+                    if (startDate <= DateTime.Now)
+                        started = true;
                 }
                 else
-                    dateStartVisible = true;
+                    started = true;
 
                 if (this.IsCompleted)
                     return false;
                 else if (!this.IsEnabled)
                     return false;
-                else if (dateStartVisible)
+                else if (started)
                     return true;
                 else
                     return false;
@@ -140,19 +140,19 @@ namespace FentaNia.Models
             get 
             {
                 // Unlike IsActiveVisible, a missing start date is not treated as blocking.
-                var dateStartVisible = false;
+                var startsLater = false;
                 if(dateStart != null && dateStart != string.Empty)
                 {
-                    DateTime countdown = DateTime.Parse(dateStart);
-                    if (countdown > DateTime.Now)
-                        dateStartVisible = true;
+                    DateTime startDate = DateTime.Parse(dateStart);
+                    if (startDate > DateTime.Now)
+                        startsLater = true;
                 }
 
                 if(this.IsCompleted)
                     return false;
                 else if(!this.IsEnabled)
                     return true;
-                else if(dateStartVisible)
+                else if(startsLater)
                     return true;
                 else
                     return false;
