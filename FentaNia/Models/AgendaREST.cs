@@ -48,20 +48,20 @@ namespace FentaNia.Models
                         // ModeratorsList. The match is exact and case-sensitive.
                         foreach (AgendaItem agendaItem in agendaDay.AgendaItems)
                         {
-                            List<AgendaSpeaker> nowyList = new List<AgendaSpeaker>();
+                            List<AgendaSpeaker> moderatorList = new List<AgendaSpeaker>();
 
                             foreach (AgendaSpeaker agendaSpeaker in agendaItem.SpeakersList)
                             {
                                 if (agendaSpeaker.SpeakerCategory == "moderator")
                                 {
                                     agendaItem.ModeratorsList.Add(agendaSpeaker);
-                                    nowyList.Add(agendaSpeaker);
+                                    moderatorList.Add(agendaSpeaker);
                                 }
                             }
 
                             // Removal happens in a second pass because removing from SpeakersList
                             // inside its own foreach would throw.
-                            foreach (AgendaSpeaker agendaSpeaker in nowyList)
+                            foreach (AgendaSpeaker agendaSpeaker in moderatorList)
                             {
                                 agendaItem.SpeakersList.Remove(agendaSpeaker);
                             }

@@ -30,22 +30,22 @@ namespace FentaNia.Models
                     meetingList = JsonConvert.DeserializeObject<ObservableCollection<MeetingGroup>>(content);
                     // A JSON null body makes meetingList null, and this loop then throws, so the
                     // method returns null.
-                    foreach (MeetingGroup meeting in meetingList)
+                    foreach (MeetingGroup meetingGroup in meetingList)
                     {
                         // Every meeting in a group overwrites Group, so the status of the last
                         // meeting decides the heading.
-                        foreach (Meeting participant in meeting)
+                        foreach (Meeting meeting in meetingGroup)
                         {
                             // Status codes: 0 sent by me, 1 received, 2 confirmed, -1 rejected;
                             // any other value leaves Group unchanged.
-                            if (participant.Status == 0)
-                                meeting.Group = "My invitations";
-                            else if (participant.Status == 1)
-                                meeting.Group = "Invitations for me";
-                            else if (participant.Status == 2)
-                                meeting.Group = "Confirmed meetings";
-                            else if (participant.Status == -1)
-                                meeting.Group = "Rejected invitations";
+                            if (meeting.Status == 0)
+                                meetingGroup.Group = "My invitations";
+                            else if (meeting.Status == 1)
+                                meetingGroup.Group = "Invitations for me";
+                            else if (meeting.Status == 2)
+                                meetingGroup.Group = "Confirmed meetings";
+                            else if (meeting.Status == -1)
+                                meetingGroup.Group = "Rejected invitations";
                         }
 
                     }

@@ -83,10 +83,10 @@ namespace FentaNia.Models
 
                     // Each group takes its name from its first speaker's Group. An empty group
                     // keeps whatever Group came from the JSON.
-                    foreach (SpeakerGroup speakerGroupe in speakerList)
-                        foreach (Speaker speaker in speakerGroupe)
+                    foreach (SpeakerGroup speakerGroup in speakerList)
+                        foreach (Speaker speaker in speakerGroup)
                         {
-                            speakerGroupe.Group = speaker.Group;
+                            speakerGroup.Group = speaker.Group;
                             break;
                        }
                 }

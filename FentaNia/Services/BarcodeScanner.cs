@@ -68,9 +68,9 @@ namespace FentaNia.Services
     {
         public string Barcode { get; set; }
 
-        public BarcodeEventArgs(string brc)
+        public BarcodeEventArgs(string barcode)
         {
-            Barcode = brc;
+            Barcode = barcode;
         }
     }
 }
