@@ -29,8 +29,7 @@ namespace FentaNia
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    var zones = Newtonsoft.Json.JsonConvert.DeserializeObject<ZoneData>(await response.Content.ReadAsStringAsync());
-                    zoneData = zones;
+                    zoneData = Newtonsoft.Json.JsonConvert.DeserializeObject<ZoneData>(await response.Content.ReadAsStringAsync());
                     ZoneNameLbl.Text = zoneData.Name;
                 }
             }
@@ -101,8 +100,7 @@ namespace FentaNia
                 // showing "Waiting for response".
                 if (response.IsSuccessStatusCode)
                 {
-                    var result = Newtonsoft.Json.JsonConvert.DeserializeObject<EntryCheckResult>(await response.Content.ReadAsStringAsync());
-                    checkResult = result;
+                    checkResult = Newtonsoft.Json.JsonConvert.DeserializeObject<EntryCheckResult>(await response.Content.ReadAsStringAsync());
                     StatusLbl.IsVisible = false;
                     ParticipantSL.IsVisible = true;
                     ParticipantNameLbl.Text = checkResult.ParticipantName;
