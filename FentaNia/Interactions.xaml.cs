@@ -22,7 +22,7 @@ namespace FentaNia
             if (e.SelectedItem != null)
             {
                 Questionnaire questionnaire = ((Questionnaire)e.SelectedItem);
-                var questionnaireId = ((Questionnaire)e.SelectedItem).QuestionnaireId;
+                var questionnaireId = questionnaire.QuestionnaireId;
 
                 // A completed or locked poll never opens its form; the completed message wins when
                 // both flags are set.
@@ -46,7 +46,7 @@ namespace FentaNia
                 else
                 {
                     // PushAsync is not awaited, so the handler returns before the form is shown.
-                    Navigation.PushAsync(new PollForm(questionnaireId, ((Questionnaire)e.SelectedItem).Name));
+                    Navigation.PushAsync(new PollForm(questionnaireId, questionnaire.Name));
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace FentaNia
             if (e.SelectedItem != null)
             {
                 Questionnaire questionnaire = ((Questionnaire)e.SelectedItem);
-                var questionnaireId = ((Questionnaire)e.SelectedItem).QuestionnaireId;
+                var questionnaireId = questionnaire.QuestionnaireId;
 
                 // Same rule as the poll list, with the questionnaire messages: completed wins over
                 // locked.
@@ -78,7 +78,7 @@ namespace FentaNia
                 }
                 else
                 {
-                    Navigation.PushAsync(new QuestionnaireForm(questionnaireId, ((Questionnaire)e.SelectedItem).Name));
+                    Navigation.PushAsync(new QuestionnaireForm(questionnaireId, questionnaire.Name));
                 }
             }
         }
