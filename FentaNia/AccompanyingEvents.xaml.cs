@@ -11,8 +11,7 @@ namespace FentaNia
         {
             // BindingContext is set before InitializeComponent so XAML bindings resolve against
             // the view model immediately.
-            var vm = new AccompanyingEventsViewModel();
-            BindingContext = vm;
+            BindingContext = new AccompanyingEventsViewModel();
             InitializeComponent();
         }
         protected override void OnAppearing()

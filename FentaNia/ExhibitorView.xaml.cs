@@ -12,10 +12,9 @@ namespace FentaNia
         /// </summary>
         public ExhibitorView(int CompanyId)
 		{
-            var vm = new ExhibitorViewModel(CompanyId);
             // The binding context is set before InitializeComponent, so the XAML bindings resolve
             // against this view model.
-            BindingContext = vm;
+            BindingContext = new ExhibitorViewModel(CompanyId);
             InitializeComponent();
         }
     }

@@ -9,10 +9,9 @@ namespace FentaNia
     {
         public InformationCollapsed()
         {
-            var viewModel = new InformationCollapsableViewModel();
             // Set before InitializeComponent so XAML bindings, including the row taps'
             // ToggleCollapsedCommand, resolve at first load.
-            BindingContext = viewModel;
+            BindingContext = new InformationCollapsableViewModel();
             InitializeComponent();
         }
     }
