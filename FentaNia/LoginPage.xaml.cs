@@ -114,8 +114,7 @@ namespace FentaNia
 
                         if (App.userinfo.PasswordChange)
                         {
-                            var page = new PasswordChange();
-                            Application.Current.MainPage = new IconNavigationPage(page);
+                            Application.Current.MainPage = new IconNavigationPage(new PasswordChange());
                             return;
                         }
 
@@ -142,8 +141,7 @@ namespace FentaNia
                         // To jest multiple conference app i trzeba pokazac strone wyboru konferencji
                         if (App.ConferenceId == 0)
                         {
-                            var page = new ConferenceSelection();
-                            Application.Current.MainPage = new IconNavigationPage(page);
+                            Application.Current.MainPage = new IconNavigationPage(new ConferenceSelection());
                         }
                         else
                         {
@@ -154,8 +152,7 @@ namespace FentaNia
                                 return;
                             }
 
-                            var page = new MainMenu();
-                            Application.Current.MainPage = page;
+                            Application.Current.MainPage = new MainMenu();
                         }
                     }
                 }
