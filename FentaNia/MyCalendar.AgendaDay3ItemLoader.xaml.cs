@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace FentaNia {
     public partial class MyCalendar : ContentPage {
-        private sealed partial class cq {
+        private sealed partial class AgendaDay3ItemLoader {
             internal MyCalendar root;
 
             internal object LoadDataTemplate() {
@@ -173,9 +173,9 @@ namespace FentaNia {
 
                 // Each speaker cell is built by a separate template class that shares the same
                 // root, so its resource lookups resolve against this page too.
-                var speakerTemplate = new ck.cl();
-                speakerTemplate.root = root;
-                speakersCollectionView.ItemTemplate = new DataTemplate(speakerTemplate.LoadDataTemplate);
+                var speakerLoader = new AgendaItemLoader.SpeakerLoader();
+                speakerLoader.root = root;
+                speakersCollectionView.ItemTemplate = new DataTemplate(speakerLoader.LoadDataTemplate);
                 speakersStackLayout.Children.Add(speakersCollectionView);
                 mainStackLayout.Children.Add(speakersStackLayout);
 

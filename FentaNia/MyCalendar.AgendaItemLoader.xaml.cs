@@ -4,9 +4,9 @@ namespace FentaNia
 {
 	public partial class MyCalendar : global::Xamarin.Forms.ContentPage
 	{
-		private sealed partial class ck
+		private sealed partial class AgendaItemLoader
 		{
-			internal sealed class cl
+			internal sealed class SpeakerLoader
 			{
 				internal object[] parentValues;
 				internal MyCalendar root;
@@ -94,7 +94,7 @@ namespace FentaNia
 				}
 			}
 
-			internal sealed partial class cm
+			internal sealed partial class ModeratorLoader
 			{
 				internal object[] parentValues;
 				internal MyCalendar root;
