@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using Xamarin.Forms;
+using Xamarin.Forms.Shapes;
 
 namespace FentaNia
 {
-	public partial class MyCalendar : global::Xamarin.Forms.ContentPage
+	public partial class MyCalendar : ContentPage
 	{
 		private sealed partial class AgendaItemLoader
 		{
@@ -13,59 +15,59 @@ namespace FentaNia
 
 				internal object LoadDataTemplate()
 				{
-					var speakerLayout = new global::Xamarin.Forms.StackLayout
+					var speakerLayout = new StackLayout
 					{
-						Orientation = global::Xamarin.Forms.StackOrientation.Horizontal,
-						HorizontalOptions = global::Xamarin.Forms.LayoutOptions.StartAndExpand,
-						VerticalOptions = global::Xamarin.Forms.LayoutOptions.CenterAndExpand
+						Orientation = StackOrientation.Horizontal,
+						HorizontalOptions = LayoutOptions.StartAndExpand,
+						VerticalOptions = LayoutOptions.CenterAndExpand
 					};
 
-					var circleImage = new global::Xamarin.Forms.Image();
-					circleImage.SetBinding(global::Xamarin.Forms.Image.SourceProperty, "Speaker.PhotoUrl");
+					var circleImage = new Image();
+					circleImage.SetBinding(Image.SourceProperty, "Speaker.PhotoUrl");
 					// The cast throws if the resource is not a bool, and FindResource throws
 					// KeyNotFoundException if the key is missing everywhere.
 					circleImage.IsVisible = (bool)FindResource("SpeakerImageCircle");
-					circleImage.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.Start;
+					circleImage.HorizontalOptions = LayoutOptions.Start;
 					circleImage.WidthRequest = 100d;
 					circleImage.HeightRequest = 100d;
 					// The ellipse is centred at half the 100x100 request with radius 50, so it
 					// touches all four edges and leaves a full circle; changing the size needs
 					// these three values changed to match.
-					circleImage.Clip = new global::Xamarin.Forms.Shapes.EllipseGeometry
+					circleImage.Clip = new EllipseGeometry
 					{
-						Center = new global::Xamarin.Forms.Point(50d, 50d),
+						Center = new Point(50d, 50d),
 						RadiusX = 50d,
 						RadiusY = 50d
 					};
 					speakerLayout.Children.Add(circleImage);
 
-					var squareImage = new global::Xamarin.Forms.Image();
-					squareImage.SetBinding(global::Xamarin.Forms.Image.SourceProperty, "Speaker.PhotoUrl");
+					var squareImage = new Image();
+					squareImage.SetBinding(Image.SourceProperty, "Speaker.PhotoUrl");
 					// Both images are always added and bound; only the resource flags decide which
 					// shows, so both flags being true shows the photo twice and both false shows
 					// none.
 					squareImage.IsVisible = (bool)FindResource("SpeakerImageSquere");
-					squareImage.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.Start;
+					squareImage.HorizontalOptions = LayoutOptions.Start;
 					squareImage.WidthRequest = 100d;
 					squareImage.HeightRequest = 100d;
 					speakerLayout.Children.Add(squareImage);
 
-					var nameLabel = new global::Xamarin.Forms.Label
+					var nameLabel = new Label
 					{
-						StyleClass = new global::System.Collections.Generic.List<string>(1) { "SpeakerName" },
-						HorizontalOptions = global::Xamarin.Forms.LayoutOptions.StartAndExpand
+						StyleClass = new List<string>(1) { "SpeakerName" },
+						HorizontalOptions = LayoutOptions.StartAndExpand
 					};
-					nameLabel.SetBinding(global::Xamarin.Forms.Label.TextProperty, "Speaker.FullName");
+					nameLabel.SetBinding(Label.TextProperty, "Speaker.FullName");
 					speakerLayout.Children.Add(nameLabel);
 
-					var companyLabel = new global::Xamarin.Forms.Label
+					var companyLabel = new Label
 					{
-						StyleClass = new global::System.Collections.Generic.List<string>(1) { "SpeakerCompany" },
-						HorizontalOptions = global::Xamarin.Forms.LayoutOptions.StartAndExpand,
+						StyleClass = new List<string>(1) { "SpeakerCompany" },
+						HorizontalOptions = LayoutOptions.StartAndExpand,
 						FontSize = 10d,
-						FontAttributes = global::Xamarin.Forms.FontAttributes.None
+						FontAttributes = FontAttributes.None
 					};
-					companyLabel.SetBinding(global::Xamarin.Forms.Label.TextProperty, "Speaker.Company");
+					companyLabel.SetBinding(Label.TextProperty, "Speaker.Company");
 					speakerLayout.Children.Add(companyLabel);
 
 					return speakerLayout;
@@ -83,14 +85,14 @@ namespace FentaNia
 						{
 							// Non-visual parents and elements without a resource dictionary are
 							// skipped rather than failing.
-							if (parent is global::Xamarin.Forms.VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
+							if (parent is VisualElement element && element.Resources != null && element.Resources.TryGetValue(key, out var value))
 								return value;
 						}
 					}
-					var application = global::Xamarin.Forms.Application.Current;
+					var application = Application.Current;
 					if (application != null && application.Resources != null && application.Resources.TryGetValue(key, out var applicationValue))
 						return applicationValue;
-					throw new global::System.Collections.Generic.KeyNotFoundException("StaticResource not found for key " + key);
+					throw new KeyNotFoundException("StaticResource not found for key " + key);
 				}
 			}
 
