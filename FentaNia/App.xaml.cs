@@ -103,9 +103,9 @@ namespace FentaNia
                         // Strips everything up to the first dot of the full type name, e.g.
                         // "FentaNia.Views.Agenda" gives "Views.Agenda". With no dot,
                         // IndexOf returns -1 and the whole name is kept.
-                        string AssemblyName = CurrentPage.GetType().ToString();
-                        int index = AssemblyName.IndexOf('.');
-                        string currentpage = AssemblyName.Substring(index + 1);
+                        string typeName = CurrentPage.GetType().ToString();
+                        int index = typeName.IndexOf('.');
+                        string currentpage = typeName.Substring(index + 1);
                         MainPage = new MainMenu(currentpage);
                     }
                     else
@@ -192,7 +192,6 @@ namespace FentaNia
         void Connectivity_ConnectivityChanged(object sender, Xamarin.Essentials.ConnectivityChangedEventArgs e)
         {
             var networkAccess = e.NetworkAccess;
-            var type = e.ConnectionProfiles;
             // Unknown is treated as offline; Local or ConstrainedInternet leave the current page
             // unchanged.
             if (networkAccess == NetworkAccess.Unknown || networkAccess == NetworkAccess.None)
