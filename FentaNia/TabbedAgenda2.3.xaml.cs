@@ -1,9 +1,0 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
-namespace FentaNia
-{
-    public partial class TabbedAgenda2 : ContentPage
-    {
-    }
-}
