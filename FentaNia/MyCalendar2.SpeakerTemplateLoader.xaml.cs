@@ -12,14 +12,14 @@ namespace FentaNia
 {
 	public partial class MyCalendar2 : ContentPage
 	{
-		private sealed partial class cu
+		private sealed partial class AgendaItemTemplateLoader
 		{
-			internal sealed class cv
+			internal sealed class SpeakerTemplateLoader
 			{
 				internal object[] parentValues;
 				internal MyCalendar2 root;
 
-				public cv ()
+				public SpeakerTemplateLoader ()
 				{}
 
 				static Xamarin.Forms.Xaml.Internals.XamlServiceProvider CreateServiceProvider (object[] parents, INameScope nameScope, int lineNumber, int linePosition)
@@ -37,7 +37,7 @@ namespace FentaNia
 					namespaceResolver.Add ("resource", "clr-namespace:FentaNia.Resx");
 					namespaceResolver.Add ("fontawesome", "clr-namespace:FontAwesome");
 					namespaceResolver.Add ("utils", "clr-namespace:FentaNia.Utils");
-					serviceProvider.Add (typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver (namespaceResolver, typeof(cu.cv).GetTypeInfo ().Assembly));
+					serviceProvider.Add (typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver (namespaceResolver, typeof(AgendaItemTemplateLoader.SpeakerTemplateLoader).GetTypeInfo ().Assembly));
 					serviceProvider.Add (typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider (new Xamarin.Forms.Xaml.XmlLineInfo (lineNumber, linePosition)));
 					return serviceProvider;
 				}

@@ -5,7 +5,7 @@ namespace FentaNia {
     using Xamarin.Forms.Shapes;
 
     public partial class Networking : TabbedPage {
-        private sealed partial class dc {
+        private sealed partial class ParticipantTemplateLoader {
             internal object[] parentValues;
 
             internal object LoadDataTemplate() {

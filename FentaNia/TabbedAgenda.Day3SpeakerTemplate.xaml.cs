@@ -6,9 +6,9 @@ namespace FentaNia
 
 	public partial class TabbedAgenda : global::Xamarin.Forms.ContentPage
 	{
-		private sealed partial class eh
+		private sealed partial class Day3ItemTemplateLoader
 		{
-			internal sealed class ei
+			internal sealed class SpeakerTemplateLoader
 			{
 				/// <summary>
 				/// Searched before the application resources, so a key here overrides an app-wide
@@ -17,7 +17,7 @@ namespace FentaNia
 				internal object[] parentValues;
 				internal TabbedAgenda root;
 
-				public ei()
+				public SpeakerTemplateLoader()
 				{
 				}
 

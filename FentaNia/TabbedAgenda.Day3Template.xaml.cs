@@ -7,7 +7,7 @@ namespace FentaNia
 {
 	public partial class TabbedAgenda
 	{
-		private sealed partial class eh
+		private sealed partial class Day3ItemTemplateLoader
 		{
 			internal object[] parentValues;
 			internal TabbedAgenda root;
@@ -199,7 +199,7 @@ namespace FentaNia
 				templateParents[2] = speakersBox;
 				templateParents[3] = row;
 				templateParents[4] = cell;
-				var speakerTemplateLoader = new ei
+				var speakerTemplateLoader = new SpeakerTemplateLoader
 				{
 					parentValues = templateParents,
 					root = root

@@ -75,7 +75,7 @@ namespace FentaNia
             grid.Children.Add(AgendaListViewDay1);
             AgendaListViewDay2 = CreateAgendaList("Day2", (DataTemplate)Resources["AgendaDay2Template"]);
             grid.Children.Add(AgendaListViewDay2);
-            AgendaListViewDay3 = CreateAgendaList("Day3", new DataTemplate(new eh { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
+            AgendaListViewDay3 = CreateAgendaList("Day3", new DataTemplate(new Day3ItemTemplateLoader { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
             grid.Children.Add(AgendaListViewDay3);
 
             Content = grid;

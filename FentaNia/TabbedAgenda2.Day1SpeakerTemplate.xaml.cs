@@ -9,15 +9,15 @@ namespace FentaNia
 {
     public partial class TabbedAgenda2 : ContentPage
     {
-        private sealed partial class ej
+        private sealed partial class Day1ItemTemplateLoader
         {
-            internal sealed class ek
+            internal sealed class SpeakerTemplateLoader
             {
                 internal object[] parentValues;
 
                 internal TabbedAgenda2 root;
 
-                public ek()
+                public SpeakerTemplateLoader()
                 {
                 }
 
@@ -109,13 +109,13 @@ namespace FentaNia
             }
         }
 
-        private sealed partial class el
+        private sealed partial class Day2ItemTemplateLoader
         {
             internal object[] parentValues;
 
             internal TabbedAgenda2 root;
 
-            public el()
+            public Day2ItemTemplateLoader()
             {
             }
         }

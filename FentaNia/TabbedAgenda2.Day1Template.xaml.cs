@@ -9,7 +9,7 @@ namespace FentaNia
     
     public partial class TabbedAgenda2 : global::Xamarin.Forms.ContentPage
     {
-        private sealed partial class ej
+        private sealed partial class Day1ItemTemplateLoader
         {
             internal object[] parentValues;
             internal TabbedAgenda2 root;
@@ -211,7 +211,7 @@ namespace FentaNia
                 speakerParents[2] = speakersBox;
                 speakerParents[3] = content;
                 speakerParents[4] = cell;
-                var speakerLoader = new ek();
+                var speakerLoader = new SpeakerTemplateLoader();
                 speakerLoader.parentValues = speakerParents;
                 speakerLoader.root = root;
                 ((IDataTemplate)speakerTemplate).LoadTemplate = speakerLoader.LoadDataTemplate;

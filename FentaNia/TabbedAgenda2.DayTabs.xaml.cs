@@ -39,7 +39,7 @@ namespace FentaNia
             grid.Children.Add(CreateDayLabel("OCTOBER 3RD 2023", 0, "Day1BgColor", "Day1TextColor", "0"));
             grid.Children.Add(CreateDayLabel("OCTOBER 4TH 2023", 1, "Day2BgColor", "Day2TextColor", "1"));
 
-            AgendaListViewDay1 = CreateAgendaListView("AgendaListViewDay1", "Day1Visible", "Day1.AgendaItems", new ej { root = this, parentValues = new object[] { this } }.LoadDataTemplate);
+            AgendaListViewDay1 = CreateAgendaListView("AgendaListViewDay1", "Day1Visible", "Day1.AgendaItems", new Day1ItemTemplateLoader { root = this, parentValues = new object[] { this } }.LoadDataTemplate);
             grid.Children.Add(AgendaListViewDay1);
 
             AgendaListViewDay2 = CreateAgendaListView("AgendaListViewDay2", "Day2Visible", "Day2.AgendaItems", ((DataTemplate)Resources["Header2"]).CreateContent);
