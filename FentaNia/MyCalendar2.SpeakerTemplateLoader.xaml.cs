@@ -50,17 +50,17 @@ namespace FentaNia
 				{
 					// Clip center 50,50 with radius 50 fits the 100x100 image, so the photo shows
 					// as a circle. If the size changes, center and radii must change with it.
-					var az = new Image {
+					var circleImage = new Image {
 						HorizontalOptions = LayoutOptions.Center,
 						WidthRequest = 100d,
 						HeightRequest = 100d,
 						Clip = new Xamarin.Forms.Shapes.EllipseGeometry {
-							Center = new PointTypeConverter ().ConvertFromInvariantString ("50,50") as Point? ?? new Point (),
+							Center = new Point (50, 50),
 							RadiusX = 50d,
 							RadiusY = 50d
 						}
 					};
-					var bz = new StackLayout {
+					var layout = new StackLayout {
 						Orientation = StackOrientation.Horizontal,
 						HorizontalOptions = LayoutOptions.StartAndExpand,
 						VerticalOptions = LayoutOptions.CenterAndExpand
@@ -68,45 +68,45 @@ namespace FentaNia
 					// The name scope is set on the root stack, and the same scope is passed to
 					// each resource lookup below.
 					var nameScope = new NameScope ();
-					NameScope.SetNameScope (bz, nameScope);
+					NameScope.SetNameScope (layout, nameScope);
 					// BindingExtension does not need a service provider here, so null is passed.
-					az.SetBinding (Image.SourceProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.PhotoUrl" }).ProvideValue (null));
+					circleImage.SetBinding (Image.SourceProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.PhotoUrl" }).ProvideValue (null));
 					// Resolved once when the template is built, so later changes to the resource
 					// are not picked up. The resource must hold a bool, or the cast throws.
-					az.IsVisible = (bool)((Xamarin.Forms.Xaml.StaticResourceExtension)new Xamarin.Forms.Xaml.StaticResourceExtension {
+					circleImage.IsVisible = (bool)(new Xamarin.Forms.Xaml.StaticResourceExtension {
 						Key = "SpeakerImageCircle"
-					}).ProvideValue (CreateServiceProvider (new object [] { az, bz, }.Concat (parentValues).ToArray (), nameScope, 204, 52));
-					bz.Children.Add (az);
-					var bfk = new Image {
+					}).ProvideValue (CreateServiceProvider (new object [] { circleImage, layout, }.Concat (parentValues).ToArray (), nameScope, 204, 52));
+					layout.Children.Add (circleImage);
+					var squareImage = new Image {
 						HorizontalOptions = LayoutOptions.Start,
 						WidthRequest = 100d,
 						HeightRequest = 100d
 					};
-					bfk.SetBinding (Image.SourceProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.PhotoUrl" }).ProvideValue (null));
+					squareImage.SetBinding (Image.SourceProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.PhotoUrl" }).ProvideValue (null));
 					// Both images bind to the same photo. The two shared flags decide which one
 					// shows, so if both are true, both appear.
-					bfk.IsVisible = (bool)((Xamarin.Forms.Xaml.StaticResourceExtension)new Xamarin.Forms.Xaml.StaticResourceExtension {
+					squareImage.IsVisible = (bool)(new Xamarin.Forms.Xaml.StaticResourceExtension {
 						Key = "SpeakerImageSquere"
-					}).ProvideValue (CreateServiceProvider (new object [] { bfk, bz, }.Concat (parentValues).ToArray (), nameScope, 213, 52));
-					bz.Children.Add (bfk);
-					var bfl = new Label {
+					}).ProvideValue (CreateServiceProvider (new object [] { squareImage, layout, }.Concat (parentValues).ToArray (), nameScope, 213, 52));
+					layout.Children.Add (squareImage);
+					var nameLabel = new Label {
 						StyleClass = new List<string> {
 							"SpeakerName"
 						},
 						HorizontalOptions = LayoutOptions.Center
 					};
-					bfl.SetBinding (Label.TextProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.FullName" }).ProvideValue (null));
+					nameLabel.SetBinding (Label.TextProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.FullName" }).ProvideValue (null));
 					// Child order sets the left-to-right layout: photo, name, then position.
-					bz.Children.Add (bfl);
-					var bfm = new Label {
+					layout.Children.Add (nameLabel);
+					var positionLabel = new Label {
 						StyleClass = new List<string> {
 							"SpeakerPosition"
 						},
 						HorizontalOptions = LayoutOptions.CenterAndExpand
 					};
-					bfm.SetBinding (Label.TextProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.Position" }).ProvideValue (null));
-					bz.Children.Add (bfm);
-					return bz;
+					positionLabel.SetBinding (Label.TextProperty, ((IMarkupExtension<BindingBase>)new Xamarin.Forms.Xaml.BindingExtension { Path = "Speaker.Position" }).ProvideValue (null));
+					layout.Children.Add (positionLabel);
+					return layout;
 				}
 			}
 		}
