@@ -135,7 +135,7 @@ namespace FentaNia
 				// The tap command is taken from the binding context of the element named
 				// AgendaListViewDay3, not from the row item, because the command lives on the
 				// page's view model; the row item itself is passed as the parameter.
-				favouriteTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.AddToFavoriteCommand", source: ((Element)root).FindByName<Element>("AgendaListViewDay3")));
+				favouriteTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.AddToFavoriteCommand", source: root.FindByName<Element>("AgendaListViewDay3")));
 				favouriteTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
 				favouriteLabel.GestureRecognizers.Add(favouriteTap);
 				favouriteBox.Children.Add(favouriteLabel);
@@ -204,7 +204,7 @@ namespace FentaNia
 					parentValues = templateParents,
 					root = root
 				};
-				((IDataTemplate)speakerTemplate).LoadTemplate = new Func<object>(speakerTemplateLoader.LoadDataTemplate);
+				((IDataTemplate)speakerTemplate).LoadTemplate = speakerTemplateLoader.LoadDataTemplate;
 				speakersView.ItemTemplate = speakerTemplate;
 				speakersBox.Children.Add(speakersView);
 				row.Children.Add(speakersBox);

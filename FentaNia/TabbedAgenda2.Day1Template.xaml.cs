@@ -183,7 +183,7 @@ namespace FentaNia
                 speakersView.SetBinding(VisualElement.HeightRequestProperty, "SpeakersHeight");
 
                 // Two columns, filled row by row, with 5 units between items on both axes.
-                var speakersLayout = new GridItemsLayout(ItemsLayoutOrientation.Vertical)
+                speakersView.ItemsLayout = new GridItemsLayout(ItemsLayoutOrientation.Vertical)
                 {
                     VerticalItemSpacing = 5d,
                     HorizontalItemSpacing = 5d,
@@ -191,7 +191,6 @@ namespace FentaNia
                     SnapPointsAlignment = SnapPointsAlignment.Start,
                     SnapPointsType = SnapPointsType.Mandatory
                 };
-                speakersView.ItemsLayout = speakersLayout;
 
                 var speakersHeader = new Label();
                 speakersHeader.StyleClass = new List<string> { "SpeakersHeader" };

@@ -11,13 +11,12 @@ namespace FentaNia
 		{
 			// Passing true loads the whole agenda, not only the favourites; Navigation is handed
 			// over so it can push pages.
-			MyCalendarViewModel vm = new MyCalendarViewModel(true)
+			// Binding before InitializeComponent lets XAML bindings resolve against the view model
+			// as the layout is built.
+			BindingContext = new MyCalendarViewModel(true)
 			{
                 Navigation = this.Navigation
             };
-			// Binding before InitializeComponent lets XAML bindings resolve against the view model
-			// as the layout is built.
-			BindingContext = vm;
 			InitializeComponent();
 			InitializeDayTabs();
 		}
