@@ -44,7 +44,7 @@ namespace FentaNia
 					global::Xamarin.Forms.Shapes.EllipseGeometry clip = new global::Xamarin.Forms.Shapes.EllipseGeometry();
 					// The centre (50,50) and radii of 50 are half of the 100x100 size request,
 					// which gives a circle that fits the image exactly. Change these values
-					// together with the size on lines 35–36.
+					// together with the size requests above.
 					clip.SetValue(global::Xamarin.Forms.Shapes.EllipseGeometry.CenterProperty, new global::Xamarin.Forms.Point(50, 50));
 					clip.SetValue(global::Xamarin.Forms.Shapes.EllipseGeometry.RadiusXProperty, 50d);
 					clip.SetValue(global::Xamarin.Forms.Shapes.EllipseGeometry.RadiusYProperty, 50d);

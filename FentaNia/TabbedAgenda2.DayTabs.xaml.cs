@@ -79,8 +79,8 @@ namespace FentaNia
 
         private static ListView CreateAgendaListView(string styleId, string visiblePath, string itemsPath, Func<object> loadTemplate)
         {
-            // RecycleElement reuses cells while scrolling, so the templates from LoadDay1Template
-            // and LoadDay2Template must update from their binding context alone.
+            // RecycleElement reuses cells while scrolling, so the day 1 and day 2 templates
+            // must update from their binding context alone.
             var listView = new ListView(ListViewCachingStrategy.RecycleElement)
             {
                 StyleId = styleId,
