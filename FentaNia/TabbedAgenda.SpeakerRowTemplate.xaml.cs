@@ -7,7 +7,7 @@ namespace FentaNia
 {
     public partial class TabbedAgenda : ContentPage
     {
-        DataTemplate LoadDataTemplate ()
+        DataTemplate CreateSpeakerRowTemplate ()
         {
             // The factory runs once per displayed entry, so both style flags are read again for
             // every row.
