@@ -75,7 +75,7 @@ namespace FentaNia
                     switch (term.Type)
                     {
                         case "checkbox":
-                            registrationTermsSection.Add(RegistrationTermToViewCell.GetChecboxTerm(term));
+                            registrationTermsSection.Add(RegistrationTermToViewCell.GetCheckboxTerm(term));
                             break;
                         case "info":
                             registrationTermsSection.Add(RegistrationTermToViewCell.GetInfoTerm(term));

@@ -8,7 +8,7 @@ namespace FentaNia.Utils
     using Plugin.InputKit.Shared.Controls;
     public class RegistrationTermToViewCell
     {
-        public static ViewCell GetChecboxTerm(RegistrationTerm term)
+        public static ViewCell GetCheckboxTerm(RegistrationTerm term)
         {
 
             StackLayout sl = new StackLayout();
